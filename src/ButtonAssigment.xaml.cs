@@ -8,6 +8,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Interop;
 using ChildUI;
+using MainPage;
 using Macro;
 
 namespace SPATHA

@@ -7,8 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using System.Windows.Controls.Primitives;
-using SPATHA.EEPROM;
-using Microsoft.Expression.Drawing.Core;
+using EEPROM;
 using System.Windows.Media;
 
 namespace SPATHA
@@ -21,11 +20,6 @@ namespace SPATHA
 
         #region --- 전역 변수
 
-        /// <summary>
-        /// Index of the active profile. Each profile takes 256 bytes of EEPROMAddress.ProfileData,
-        /// so profile 2 starts at byte 512.
-        /// </summary>
-        byte NowProfile;
 
         #endregion
 

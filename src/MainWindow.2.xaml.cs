@@ -6,6 +6,7 @@ using SPATHAHID;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using ChildUI;
+using MainPage;
 using Lan;
 using Macro;
 

@@ -8,11 +8,9 @@ using System.Security;
 using System.ServiceProcess;
 using Microsoft.Win32;
 using SPATHAHID;
-using COLOR = SPATHAHID.GlobalVariables;
 using System.Resources;
 using System.Windows.Threading;
 using System.Management;
-using INITSETTING = EEPROM.EEPROMAddress.INITSETTING;
 using System.Windows.Interop;
 using Macro;
 

@@ -23,7 +23,6 @@ namespace SPATHA
     public partial class MainWindow : Window
     {
 
-        public delegate void CheckLoading(bool check);
         private BackgroundWorker Load = new BackgroundWorker();
         private Bitmap ColorBitmap = Properties.Resources.Colors;
         /// <summary>

@@ -446,25 +446,25 @@ namespace SPATHA
                 case 0:
                     // Each list index has its own surface picture. Indices above 6 get no picture
                     // change but are still stored below.
-                    ChildUI.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/Whetstone.png"), Color10);
+                    MainPage.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/Whetstone.png"), Color10);
                     break;
                 case 1:
-                    ChildUI.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/Sheath.png"), Color10);
+                    MainPage.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/Sheath.png"), Color10);
                     break;
                 case 2:
-                    ChildUI.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/cloth.png"), Color10);
+                    MainPage.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/cloth.png"), Color10);
                     break;
                 case 3:
-                    ChildUI.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/plastic.png"), Color10);
+                    MainPage.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/plastic.png"), Color10);
                     break;
                 case 4:
-                    ChildUI.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/glass.png"), Color10);
+                    MainPage.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/glass.png"), Color10);
                     break;
                 case 5:
-                    ChildUI.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/iron.png"), Color10);
+                    MainPage.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/iron.png"), Color10);
                     break;
                 case 6:
-                    ChildUI.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/wood.png"), Color10);
+                    MainPage.LabelSet.BackGround(PPP, new Uri("pack://application:,,,/SPATHA;component/Resources/wood.png"), Color10);
                     break;
             }
 

@@ -10,6 +10,7 @@ using System.Windows.Shell;
 
 using SPATHAHID;
 using ChildUI;
+using MainPage;
 using System.ComponentModel;
 using System.Windows.Threading;
 using System.Windows.Controls.Primitives;

@@ -11,8 +11,6 @@ using SPATHAHID;
 using Macro;
 using System.Windows.Threading;
 using System.Security.Cryptography;
-using RegSPATHA;
-using Iphlpapi;
 using ChildUI;
 using SPATHAMouseFirmwareUpdate;
 using SPATHAReceiverFirmwareUpdate;

@@ -353,7 +353,7 @@ namespace SPATHA
         /// handler is attached. Many handlers are shared across several controls, so each shared
         /// handler has to work out which control raised it from its sender.
         /// </summary>
-        private void InitializeComponent()
+        public void InitializeComponent()
         {
             MWindow = this;
             MWindow.Loaded += Window_Loaded;

@@ -1,7 +1,6 @@
 #pragma checksum "..\..\SPATHA.xaml" "{406ea660-64cf-4c82-b6f0-42d48172a799}" "78D39BA3439E5E5C32B13C1C8C45140210E90F8A"
 
 using SPATHA;
-using Microsoft.Expression.Media.Effects;
 using Microsoft.Expression.Shapes;
 using Microsoft.Win32;
 using System;
@@ -205,23 +204,12 @@ namespace SPATHA {
             RGBT.Text = string.Format("{0:X2}", System.Convert.ToByte(RT.Text)) + string.Format("{0:X2}", System.Convert.ToByte(GT.Text)) + string.Format("{0:X2}", System.Convert.ToByte(BT.Text));
         }
         
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/SPATHA;component/spatha.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\SPATHA.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
+        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1043:UseIntegralOrStringArgumentForIndexers")]
+        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
+            this._contentLoaded = true;
         }
     }
 }
