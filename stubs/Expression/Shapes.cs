@@ -20,7 +20,7 @@ namespace Microsoft.Expression.Shapes
         private static DependencyProperty Register(string name, double value)
         {
             return DependencyProperty.Register(name, typeof(double), typeof(Arc),
-                new FrameworkPropertyMetadata(value, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsRender));
+                new FrameworkPropertyMetadata(value, FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange | FrameworkPropertyMetadataOptions.AffectsRender));
         }
 
         public double StartAngle

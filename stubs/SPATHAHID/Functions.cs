@@ -33,7 +33,7 @@ namespace SPATHAHID
             }
             // A new mouse: blank memory, not yet set up, with its battery's full level.
             byte[] memory = new byte[0x10000];
-            memory[0xD6] = 0x56;
+            memory[0xD6] = 100;
             return memory;
         }
 
