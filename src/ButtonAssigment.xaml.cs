@@ -459,7 +459,7 @@ namespace SPATHA
                 }
                 OK.IsEnabled = false;
             }
-            else if (BFunction == 2)
+            else if (BFunction == 2 || BFunction == 3)
             {
                 if (ButtonFunction == Lan.Language.Text667)
                 {
@@ -498,9 +498,9 @@ namespace SPATHA
                 }
                 else
                 {
-                    // Any other text stored with BFunction 2 is shown as a captured key
-                    // combination. Selecting type 4 clears KeyboardL, so its content has to be set
-                    // after the Type change.
+                    // Any other text, such as a keyboard record's (BFunction 2), is shown as a
+                    // captured key combination. Selecting type 4 clears KeyboardL, so its content
+                    // has to be set after the Type change.
                     Type.SelectedIndex = 4;
                     KeyboardL.Content = ButtonFunction;
                 }
@@ -601,33 +601,33 @@ namespace SPATHA
         }
         private bool CheckLeftButton()
         {
-            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86] != 1)
+            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132] != 1)
             {
-                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 5] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 5] != 1)
+                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 5] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 5] != 1)
                 {
-                    if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 10] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 10] != 1)
+                    if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 10] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 10] != 1)
                     {
-                        if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 15] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 15] != 1)
+                        if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 15] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 15] != 1)
                         {
-                            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 20] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 20] != 1)
+                            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 20] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 20] != 1)
                             {
-                                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 25] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 25] != 1)
+                                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 25] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 25] != 1)
                                 {
-                                    if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 30] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 30] != 1)
+                                    if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 30] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 30] != 1)
                                     {
-                                        if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 35] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 35] != 1)
+                                        if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 35] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 35] != 1)
                                         {
-                                            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 40] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 40] != 1)
+                                            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 40] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 40] != 1)
                                             {
-                                                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 45] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 45] != 1)
+                                                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 45] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 45] != 1)
                                                 {
-                                                    if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 50] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 50] != 1)
+                                                    if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 50] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 50] != 1)
                                                     {
-                                                        if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 55] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 55] != 1)
+                                                        if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 55] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 55] != 1)
                                                         {
-                                                            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 60] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 60] != 1)
+                                                            if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 60] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 60] != 1)
                                                             {
-                                                                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 65] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 86 + 65] != 1)
+                                                                if (EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 131 + 65] != 1 || EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 132 + 65] != 1)
                                                                 {
                                                                     openpop();
                                                                     Type.SelectedIndex = -1;

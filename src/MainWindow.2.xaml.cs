@@ -291,6 +291,7 @@ namespace SPATHA
                             // Each reply carries 28 data bytes after a 4-byte header, so two reads
                             // fill the 56-byte buffer.
                             for (int ix = 0; 28 > ix; ix++) buffer[ix] = back[ix + 4];
+                            count = 0;
                             do
                             {
                                 // Only the low byte gets the +28. Because the base low byte is

@@ -152,9 +152,9 @@ namespace SPATHA
                             BB.IsChecked = true;
                             for (int i = 0; i < LEDData.Length; i++)
                             {
-                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 19 + i];
+                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 57 + i];
                             }
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                             break;
                         case 11:
                             // Forced re-check, so the BMODE branch runs for the wheel zone.
@@ -165,7 +165,7 @@ namespace SPATHA
                             // Forced re-check, so the BCO branch runs for the wheel zone.
                             BCO.IsChecked = false;
                             BCO.IsChecked = true;
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                             break;
                         default:
                             // Forced re-check, so the BC branch runs for the wheel zone. Values 5
@@ -174,19 +174,19 @@ namespace SPATHA
                             BC.IsChecked = true;
                             for (int i = 0; i < LEDData.Length; i++)
                             {
-                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 19 + i];
+                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 57 + i];
                             }
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                             break;
                         case 12:
                             RF.IsChecked = false;
                             RF.IsChecked = true;
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                             break;
                         case 6:
                             Random.IsChecked = false;
                             Random.IsChecked = true;
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                             break;
 
                     }
@@ -232,9 +232,9 @@ namespace SPATHA
                             BB.IsChecked = true;
                             for (int i = 0; i < LEDData.Length; i++)
                             {
-                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 57 + i];
+                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 19 + i];
                             }
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                             break;
                         case 11:
                             BMODE.IsChecked = false;
@@ -243,7 +243,7 @@ namespace SPATHA
                         case 1:
                             BCO.IsChecked = false;
                             BCO.IsChecked = true;
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                             break;
                         default:
                             // Forced re-check, so the BC branch runs for the CBUTTON zone,
@@ -252,19 +252,19 @@ namespace SPATHA
                             BC.IsChecked = true;
                             for (int i = 0; i < LEDData.Length; i++)
                             {
-                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 57 + i];
+                                LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 19 + i];
                             }
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                             break;
                         case 12:
                             RF.IsChecked = false;
                             RF.IsChecked = true;
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                             break;
                         case 6:
                             Random.IsChecked = false;
                             Random.IsChecked = true;
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                             break;
                     }
                     // CBUTTON brightness byte at 18. The high nibble is wireless and the low
@@ -346,7 +346,7 @@ namespace SPATHA
                     }
                     else if (CROLL.IsChecked.Value)
                     {
-                        WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                        WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                         // Wheel zone only: mode byte 55 is set to breathing.
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55] = 10;
                         for (int i = 0; i < LEDData.Length; i++)
@@ -361,7 +361,7 @@ namespace SPATHA
                     {
                         // CBUTTON zone only: mode byte 17 is set to breathing.
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17] = 10;
-                        SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                        SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                         for (int i = 0; i < LEDData.Length; i++)
                         {
                             LEDData[i] = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 19 + i];
@@ -498,12 +498,12 @@ namespace SPATHA
                     }
                     else if (CROLL.IsChecked.Value)
                     {
-                        WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                        WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55] = 1;
                     }
                     else if (CBUTTON.IsChecked.Value)
                     {
-                        SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                        SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17] = 1;
                     }
                     // Steady uses one colour. Colour 1 is selected and both selectors are hidden,
@@ -785,12 +785,12 @@ namespace SPATHA
                     }
                     else if (CROLL.IsChecked.Value)
                     {
-                        WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
+                        WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55] = 12;
                     }
                     else if (CBUTTON.IsChecked.Value)
                     {
-                        SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55 + 4]));
+                        SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 2], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 3], EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17 + 4]));
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17] = 12;
                     }
                     // Like steady, this uses one colour. Colour 1 is selected, the selectors are

@@ -22,7 +22,7 @@ namespace SPATHA
             if ((((button.Name == "TopB1") || (button.Name == "TopB2")) || ((((button.Name == "TopB3") || (button.Name == "TopB4")) || ((button.Name == "TopB5") || (button.Name == "TopB6"))) || (((button.Name == "TopB7") || (button.Name == "TopB8")) || ((button.Name == "SideB1") || (button.Name == "SideB2"))))) || ((((button.Name == "SideB3") || (button.Name == "SideB4")) || ((button.Name == "SideB5") || (button.Name == "SideB6"))) || ((((((button.Name == "TopSB1") || (button.Name == "TopSB2")) || ((button.Name == "TopSB3") || (button.Name == "TopSB4"))) || (((button.Name == "TopSB5") || (button.Name == "TopSB6")) || ((button.Name == "TopSB7") || (button.Name == "TopSB8")))) || ((((button.Name == "SideSB1") || (button.Name == "SideSB2")) || ((button.Name == "SideSB3") || (button.Name == "SideSB4"))) || ((button.Name == "SideSB5") || (button.Name == "SideSB6")))) || (button.Name == "SideSB6"))))
             {
                 // When CheckLeftButton returns true, no dialog opens and Write is not enabled.
-                if (this.CheckLeftButton(button.Content.ToString(), button.Name))
+                if (this.CheckLeftButton(button.Content.ToString(), button.Name.Replace("SB", "B")))
                 {
                     return;
                 }

@@ -39,7 +39,7 @@ namespace SPATHA {
                 zoneStart = 17;
             }
             if (zoneStart >= 0) {
-                for (int colorIndex = 0; colorIndex < 7; colorIndex++) {
+                for (int colorIndex = 0; colorIndex < 12; colorIndex++) {
                     if (colorButton.Name == "Color" + (colorIndex + 1) + "R") {
                         int address = 256 * NowProfile + zoneStart + 2 + 3 * colorIndex;
                         rgb[0] = EEPROM.EEPROMAddress.ProfileData[address];
