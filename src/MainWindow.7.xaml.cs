@@ -394,7 +394,7 @@ namespace SPATHA
             slider.ToolTip = toolTip;
         }
 
-        private Style Plain(Type type, params object[] setters)
+        private static Style Plain(Type type, params object[] setters)
         {
             Style style = new Style(type);
             for (int i = 0; i < setters.Length; i += 2)
