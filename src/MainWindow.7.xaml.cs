@@ -420,6 +420,21 @@ namespace SPATHA
             thumb.RenderTransformOrigin = new Point(0.5, (radius + 8) / 16);
         }
 
+        /// <summary>
+        /// The mouse buttons in two columns, the first half on the left; each has its numbered
+        /// twin beside it, on the side of the mouse picture.
+        /// </summary>
+        private static void MouseButtons(WpfControls.Button[] buttons, WpfControls.Button[] twins)
+        {
+            int rows = buttons.Length / 2;
+            for (int i = 0; i < buttons.Length; i++)
+            {
+                bool left = i < rows;
+                At(buttons[i], left ? 20 : 580, 20 + 60 * (i % rows), 200, 32);
+                At(twins[i], left ? 226 : 548, 20 + 60 * (i % rows), 26, 32, (i + 1).ToString());
+            }
+        }
+
         private static void Ring(Arc arc, Brush fill, double radius)
         {
             At(arc, 72 - radius, 81 - radius, 2 * radius, 2 * radius);
@@ -540,22 +555,8 @@ namespace SPATHA
             Add(ButtonsSide, image2, SideSB1, SideSB2, SideSB3, SideSB4, SideSB5, SideSB6, SideB1, SideB2, SideB3, SideB4, SideB5, SideB6);
             At(image1, 300, 20, 200, 440);
             At(image2, 300, 20, 200, 440);
-            WpfControls.Button[] top = { TopB1, TopB2, TopB3, TopB4, TopB5, TopB6, TopB7, TopB8 };
-            WpfControls.Button[] topS = { TopSB1, TopSB2, TopSB3, TopSB4, TopSB5, TopSB6, TopSB7, TopSB8 };
-            for (int i = 0; i < 8; i++)
-            {
-                bool left = i < 4;
-                At(top[i], left ? 20 : 580, 20 + 60 * (i % 4), 200, 32);
-                At(topS[i], left ? 226 : 548, 20 + 60 * (i % 4), 26, 32, (i + 1).ToString());
-            }
-            WpfControls.Button[] side = { SideB1, SideB2, SideB3, SideB4, SideB5, SideB6 };
-            WpfControls.Button[] sideS = { SideSB1, SideSB2, SideSB3, SideSB4, SideSB5, SideSB6 };
-            for (int i = 0; i < 6; i++)
-            {
-                bool left = i < 3;
-                At(side[i], left ? 20 : 580, 20 + 60 * (i % 3), 200, 32);
-                At(sideS[i], left ? 226 : 548, 20 + 60 * (i % 3), 26, 32, (i + 1).ToString());
-            }
+            MouseButtons(new[] { TopB1, TopB2, TopB3, TopB4, TopB5, TopB6, TopB7, TopB8 }, new[] { TopSB1, TopSB2, TopSB3, TopSB4, TopSB5, TopSB6, TopSB7, TopSB8 });
+            MouseButtons(new[] { SideB1, SideB2, SideB3, SideB4, SideB5, SideB6 }, new[] { SideSB1, SideSB2, SideSB3, SideSB4, SideSB5, SideSB6 });
 
             // Performance: two DPI dials, each with one value or X and Y apart, and the sliders.
             ImageSource knob = new DrawingImage(new GeometryDrawing(red, new System.Windows.Media.Pen(Brushes.White, 1), new EllipseGeometry(new Point(8, 8), 7, 7)));
@@ -748,8 +749,9 @@ namespace SPATHA
             // The preview of the twelve cycling colours.
             Cycling_Grid.Children.Add(At(new System.Windows.Shapes.Rectangle { Fill = new LinearGradientBrush(new GradientStopCollection(stops), 0) }, 0, 70, 530, 16));
             At(ColorSlider, 0, 100, 530, 26);
-            Range(ColorSlider, 0, Properties.Resources.RGB_BG.Width - 1, "Color");
-            ColorSlider.Background = new ImageBrush(Source(Properties.Resources.RGB_BG));
+            System.Drawing.Bitmap palette = Properties.Resources.RGB_BG;
+            Range(ColorSlider, 0, palette.Width - 1, "Color");
+            ColorSlider.Background = new ImageBrush(Source(palette));
             At(WiredLightper, 20, 350, 220, 26);
             Range(WiredLightper, 0, 4, "Wired brightness");
             At(WirelessLightper, 20, 386, 220, 26);
