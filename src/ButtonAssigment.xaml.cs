@@ -183,9 +183,10 @@ namespace SPATHA
 
                 // The label is rebuilt in the fixed order Ctrl, Shift, Alt, Win, whatever order
                 // the keys were pressed in; Alt then Ctrl shows "Ctrl+Alt". The rebuild also drops
-                // any non-modifier key that was shown before.
+                // any non-modifier key that was shown before, its name and its code.
                 KeyboardL.Content = "";
                 KName = "";
+                Kcode = 0;
                 if (ctrl) { KeyboardL.Content = "Ctrl"; }
                 if (shift)
                 {

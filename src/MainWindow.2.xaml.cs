@@ -316,10 +316,10 @@ namespace SPATHA
                             for (int ix = 0; 34 > ix; ix++) back[ix] = buffer[ix + 6];
                             try
                             {
-                                // Remove keeps the first length/2 characters, so a length byte of
+                                // Substring keeps the first length/2 characters, so a length byte of
                                 // 10 keeps 5. A length that points past the decoded characters
                                 // throws, and Text640 is shown instead.
-                                test = System.Text.Encoding.Unicode.GetString(back).Remove(buffer[5] / 2);
+                                test = System.Text.Encoding.Unicode.GetString(back).Substring(0, buffer[5] / 2);
                             }
                             catch (Exception) { test = Lan.Language.Text640; }
                         }
@@ -329,7 +329,7 @@ namespace SPATHA
                             for (int ix = 0; 34 > ix; ix++) buffer[ix] = EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + ix + 0x06];
                             try
                             {
-                                test = System.Text.Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
+                                test = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
                             }
                             catch (Exception) { test = Lan.Language.Text640; }
                         }
@@ -338,7 +338,7 @@ namespace SPATHA
                     {
                         byte[] buffer = new byte[34];
                         for (int ix = 0; 34 > ix; ix++) buffer[ix] = EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + ix + 0x06];
-                        test = System.Text.Encoding.Unicode.GetString(buffer).Remove(EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
+                        test = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
                     }
                     break;
                 //壓力感測組合鍵
