@@ -6,15 +6,17 @@ namespace SPATHA
 {
     /// <summary>
     /// The start. It plays the part of the program that hosts the window: it opens it on the
-    /// simulated mouse's wired path, or on the receiver's with the argument /receiver, and hands
-    /// each key pressed in the button dialog to the window as a captured key.
+    /// simulated mouse's wired path, or on the receiver's with the argument /receiver, or on a
+    /// receiver whose mouse is switched off with /mouseoff, and hands each key pressed in the
+    /// button dialog to the window as a captured key.
     /// </summary>
     public partial class App
     {
         [STAThread]
         public static void Main(string[] args)
         {
-            string device = args.Length > 0 && args[0] == "/receiver" ? "1824" : "181C";
+            string argument = args.Length > 0 ? args[0] : "";
+            string device = argument == "/receiver" ? "1824" : argument == "/mouseoff" ? "1824&mouseoff" : "181C";
             App app = new App();
             MainWindow window = new MainWindow(@"\\?\hid#simulated_" + device + "&col02", @"\\?\hid#simulated_" + device + "&col01", 100, 100, busy => true);
             // The dialog marks its own KeyDown handled, so the key is taken before, on its way down.

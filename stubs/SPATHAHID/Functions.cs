@@ -12,6 +12,9 @@ namespace SPATHAHID
     {
         private const byte MouseFirmware = 69, ReceiverFirmware = 32, RFFirmware = 66;
 
+        // The simulated mouse's battery is full.
+        private const byte BatteryLevel = 100;
+
         private static readonly string StoreFile = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SPATHA", "SimulatedMouse.bin");
 
@@ -31,8 +34,12 @@ namespace SPATHAHID
                 byte[] stored = File.ReadAllBytes(StoreFile);
                 if (stored.Length == 0x10000) return stored;
             }
-            // A new mouse: blank memory, not yet set up, with its battery's full level.
+            // A new mouse, not yet set up: 0 below 0x0700, where the first start's seed writes
+            // only the non-zero bytes of the default image; erased (0xFF) from 0x0700, past the six
+            // profile blocks, where the macros are kept and where the window takes 0xFF as not yet
+            // written; and its battery's full-charge level at 0x00D6.
             byte[] memory = new byte[0x10000];
+            for (int i = 0x700; i < memory.Length; i++) memory[i] = 0xFF;
             memory[0xD6] = 100;
             return memory;
         }
@@ -148,14 +155,11 @@ namespace SPATHAHID
             }
         }
 
-        /// <summary>B0, then at [4] the battery level, which stays at its full level at 0x00D6;
-        /// [5] and [6], the charging flags, stay 0.</summary>
+        /// <summary>B0, then at [4] the battery level, a full battery's; [5] and [6], the
+        /// charging flags, stay 0.</summary>
         public static byte[] GetPowerStatus(string path)
         {
-            lock (Memory)
-            {
-                return new byte[] { 0xB0, 0, 0, 0, Memory[0xD6], 0, 0 };
-            }
+            return new byte[] { 0xB0, 0, 0, 0, BatteryLevel, 0, 0 };
         }
 
         /// <summary>B0, then at [3] the firmware version of the receiver, for a receiver path,
@@ -166,9 +170,11 @@ namespace SPATHAHID
             return new byte[] { 0xB0, 0, 0, receiver ? ReceiverFirmware : MouseFirmware };
         }
 
-        /// <summary>B0, then at [3] the wireless firmware version of the mouse.</summary>
+        /// <summary>B0, then at [3] the wireless firmware version of the mouse; nothing when the
+        /// path names a receiver whose mouse is switched off (&amp;mouseoff).</summary>
         public static byte[] GetRFFirmwareVer(string path)
         {
+            if (path.ToUpper().Contains("&MOUSEOFF")) return new byte[0];
             return new byte[] { 0xB0, 0, 0, RFFirmware };
         }
     }
