@@ -391,6 +391,8 @@ namespace SPATHA
             slider.Maximum = maximum;
             slider.SmallChange = 1;
             slider.LargeChange = 1;
+            slider.IsSnapToTickEnabled = true;
+            slider.TickFrequency = 1;
             slider.ToolTip = toolTip;
         }
 
@@ -421,17 +423,17 @@ namespace SPATHA
         }
 
         /// <summary>
-        /// The mouse buttons in two columns, the first half on the left; each has its numbered
-        /// twin beside it, on the side of the mouse picture.
+        /// The mouse buttons in two columns, the first half on the left; each has its twin beside
+        /// it, on the side of the mouse picture, numbered as the button dialog titles the button.
         /// </summary>
-        private static void MouseButtons(WpfControls.Button[] buttons, WpfControls.Button[] twins)
+        private static void MouseButtons(WpfControls.Button[] buttons, WpfControls.Button[] twins, int[] numbers)
         {
             int rows = buttons.Length / 2;
             for (int i = 0; i < buttons.Length; i++)
             {
                 bool left = i < rows;
                 At(buttons[i], left ? 20 : 580, 20 + 60 * (i % rows), 200, 32);
-                At(twins[i], left ? 226 : 548, 20 + 60 * (i % rows), 26, 32, (i + 1).ToString());
+                At(twins[i], left ? 226 : 548, 20 + 60 * (i % rows), 26, 32, numbers[i].ToString());
             }
         }
 
@@ -469,7 +471,12 @@ namespace SPATHA
             Resources.Add(typeof(WpfControls.RadioButton), Plain(typeof(WpfControls.RadioButton), ForegroundProperty, Brushes.White));
             Resources.Add(typeof(WpfControls.CheckBox), Plain(typeof(WpfControls.CheckBox), ForegroundProperty, Brushes.White));
             Resources.Add(typeof(WpfControls.TextBlock), Plain(typeof(WpfControls.TextBlock), WpfControls.TextBlock.ForegroundProperty, Brushes.White));
-            Resources.Add("PListTextBox", Plain(typeof(WpfControls.TextBox), BorderBrushProperty, red));
+            // The rename box is idle and disabled until a profile is renamed: no frame then.
+            Style renameBox = Plain(typeof(WpfControls.TextBox), BorderBrushProperty, red);
+            Trigger idle = new Trigger { Property = IsEnabledProperty, Value = false };
+            idle.Setters.Add(new Setter(BorderThicknessProperty, new Thickness(0)));
+            renameBox.Triggers.Add(idle);
+            Resources.Add("PListTextBox", renameBox);
             // An applied profile is red and bold, a stored one white, an empty slot grey.
             Resources.Add("ProfileRadioButton", Plain(typeof(WpfControls.RadioButton), ForegroundProperty, Brushes.White));
             Resources.Add("ProfileRadioButtonII", Plain(typeof(WpfControls.RadioButton), ForegroundProperty, Brushes.White, FontStyleProperty, FontStyles.Italic));
@@ -555,8 +562,8 @@ namespace SPATHA
             Add(ButtonsSide, image2, SideSB1, SideSB2, SideSB3, SideSB4, SideSB5, SideSB6, SideB1, SideB2, SideB3, SideB4, SideB5, SideB6);
             At(image1, 300, 20, 200, 440);
             At(image2, 300, 20, 200, 440);
-            MouseButtons(new[] { TopB1, TopB2, TopB3, TopB4, TopB5, TopB6, TopB7, TopB8 }, new[] { TopSB1, TopSB2, TopSB3, TopSB4, TopSB5, TopSB6, TopSB7, TopSB8 });
-            MouseButtons(new[] { SideB1, SideB2, SideB3, SideB4, SideB5, SideB6 }, new[] { SideSB1, SideSB2, SideSB3, SideSB4, SideSB5, SideSB6 });
+            MouseButtons(new[] { TopB1, TopB2, TopB3, TopB4, TopB5, TopB6, TopB7, TopB8 }, new[] { TopSB1, TopSB2, TopSB3, TopSB4, TopSB5, TopSB6, TopSB7, TopSB8 }, new[] { 1, 2, 3, 4, 5, 6, 13, 14 });
+            MouseButtons(new[] { SideB1, SideB2, SideB3, SideB4, SideB5, SideB6 }, new[] { SideSB1, SideSB2, SideSB3, SideSB4, SideSB5, SideSB6 }, new[] { 9, 8, 7, 10, 11, 12 });
 
             // Performance: two DPI dials, each with one value or X and Y apart, and the sliders.
             ImageSource knob = new DrawingImage(new GeometryDrawing(red, new System.Windows.Media.Pen(Brushes.White, 1), new EllipseGeometry(new Point(8, 8), 7, 7)));
@@ -757,13 +764,14 @@ namespace SPATHA
             At(WirelessLightper, 20, 386, 220, 26);
             Range(WirelessLightper, 0, 4, "Wireless brightness");
 
-            // Calibration: the surface the sensor is tuned to, and the lift-off distance.
-            Add(CalibrationGrid, CalONCheck, Opensurface, SurfaceEN, Liftoffdistance, Liftslider);
+            // Calibration: the surface the sensor is tuned to, and the lift-off distance, both shown
+            // only while calibration is on.
+            Add(CalibrationGrid, CalONCheck, Opensurface, SurfaceEN);
             At(CalONCheck, 20, 10, 260, 26, "Surface calibration");
             At(Opensurface, 20, 36, 500, 28, "Tune the sensor to the surface the mouse is used on.");
-            At(SurfaceEN, 20, 70, 560, 300);
+            At(SurfaceEN, 20, 70, 560, 390);
             SurfaceEN.Visibility = Visibility.Hidden;
-            Add(SurfaceEN, MC, PS, Other_Mouse_pad, AK47_Mouse_pad, PresetSurfaces);
+            Add(SurfaceEN, MC, PS, Other_Mouse_pad, AK47_Mouse_pad, PresetSurfaces, Liftoffdistance, Liftslider);
             At(MC, 0, 0, 180, 26, "Manual calibration");
             At(PS, 240, 0, 180, 26, "Preset surface");
             Group("Surface", MC, PS);
@@ -780,7 +788,7 @@ namespace SPATHA
             S4.Content = "Iron";
             S5.Content = "Wood";
             At(PPP, 140, 0, 160, 100);
-            At(Liftoffdistance, 20, 380, 560, 60);
+            At(Liftoffdistance, 0, 290, 560, 60);
             Add(Liftoffdistance, Liftmouse, label, Mouse_lift_distance, MouseDis_2);
             At(Liftmouse, 25, 12, 40, 14);
             Liftmouse.Background = Brushes.Gray;
@@ -790,7 +798,7 @@ namespace SPATHA
             At(MouseDis_2, 90, 28, 460, 30);
             MouseDis_2.Text = "How high the mouse can be lifted before the sensor stops tracking.";
             MouseDis_2.TextWrapping = TextWrapping.Wrap;
-            At(Liftslider, 20, 450, 220, 26);
+            At(Liftslider, 0, 356, 220, 26);
             Range(Liftslider, 0, 4, "Lift-off distance");
 
             // Loading and the state without a mouse, over the whole window.

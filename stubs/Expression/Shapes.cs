@@ -48,9 +48,10 @@ namespace Microsoft.Expression.Shapes
                 double width = double.IsNaN(Width) ? 0 : Width, height = double.IsNaN(Height) ? 0 : Height;
                 Point centre = new Point(width / 2, height / 2);
                 double outer = Math.Min(width, height) / 2, inner = Math.Max(outer - ArcThickness, 0);
-                // Both angles are taken modulo 360, and the arc runs clockwise from start to end.
+                // Both angles are taken modulo 360, and the arc runs clockwise from start to end;
+                // equal angles draw nothing.
                 double start = (StartAngle % 360 + 360) % 360, end = (EndAngle % 360 + 360) % 360;
-                if (end <= start) end += 360;
+                if (end < start) end += 360;
                 end = Math.Min(end, start + 359.99);
                 bool large = end - start > 180;
                 PathFigure ring = new PathFigure { StartPoint = On(centre, outer, start), IsClosed = true };
