@@ -76,7 +76,7 @@ namespace SPATHA
         private byte[] cycleRGB = new byte[3];
         private int[] BCount = new int[2];
         private string MacroFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\BRIVERIA\ROG\ROG Armoury\common\Macro\";
-        private string ProfileFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\BRIVERIA\ROG\ROG Armoury\SPATHA\Profile\";
+        internal string ProfileFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\BRIVERIA\ROG\ROG Armoury\SPATHA\Profile\";
         public MainWindow(string HID, string Mouse, double X, double Y, CheckLoading C)
         {
             InitializeComponent();
