@@ -67,8 +67,12 @@ namespace SPATHA
             data.Add((byte)0);
             int length = 0;
             // The length must equal the number of bytes the event loop below writes: three for a
-            // Delay line and one for a Press or Release line. Keep these two loops in step.
-            for (int i = 0; lines.Length - 1 > i; i++)
+            // Delay line and one for a Press or Release line. Keep these two loops in step. The
+            // image must fit the button's 512-byte macro slot, so only the events that fit in the
+            // 472 bytes after the 40-byte header are counted, and the event loop stops at the same
+            // line.
+            int events = 0;
+            for (int i = 0; lines.Length - 1 > i && 472 >= length + (lines[i].Contains("Delay") ? 3 : 1); i++)
             {
                 if (lines[i].Contains("Delay"))
                 {
@@ -78,6 +82,7 @@ namespace SPATHA
                 {
                     length++;
                 }
+                events++;
             }
             // Stored as 16 bits, low byte first; an event length of 300 is written as 44, 1.
             data.Add((byte)(length % 256));
@@ -116,7 +121,7 @@ namespace SPATHA
                 }
             }
 
-            for (int i = 0; lines.Length - 1 > i; i++)
+            for (int i = 0; events > i; i++)
             {
                 string[] fields = lines[i].Split(',');
                 // A line whose key is itself a comma splits into five fields. This folds it back
@@ -811,9 +816,10 @@ namespace SPATHA
                         byte[] macroData = loadmacrofile(ComboBoxItemTmp.Content.ToString() + ".GMAC", MacroFolder);
                         for (int i = 0; macroData.Length > i; i++)
                         {
-                            // Each button owns a 512-byte macro slot, and each profile owns 12
-                            // such slots (6144 bytes) starting at offset 1536. For example,
-                            // profile 1, button 2 begins at 1536 + 6144 + 1024 = 8704.
+                            // Each button owns a 512-byte macro slot, which loadmacrofile's image
+                            // fits, and each profile owns 12 such slots (6144 bytes) starting at
+                            // offset 1536. For example, profile 1, button 2 begins at 1536 + 6144
+                            // + 1024 = 8704.
                             EEPROM.EEPROMAddress.ProfileData[1536 + 6144 * NowProfile + (512 * ButtonNum) + i] = macroData[i];
                         }
                     }
