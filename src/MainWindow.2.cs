@@ -345,14 +345,9 @@ namespace SPATHA
 
 
                 ImageBrush myImageBrush = new ImageBrush();
-                // GetHbitmap makes a GDI copy of the bitmap, which WPF wraps as the image of
-                // ColorSel's brush.
-                myImageBrush.ImageSource =
-                     System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                                      ColorBitmap1.GetHbitmap(),
-                                      IntPtr.Zero,
-                                      Int32Rect.Empty,
-                                      BitmapSizeOptions.FromEmptyOptions());
+                // Source makes a GDI copy of the bitmap, which WPF copies as the image of
+                // ColorSel's brush, and then deletes it.
+                myImageBrush.ImageSource = Source(ColorBitmap1);
                 ColorSel.Fill = myImageBrush;
                 myImageBrush = null;
 
@@ -367,6 +362,15 @@ namespace SPATHA
         {
 
             System.Windows.Point mp = Mouse.GetPosition(ColorArea);
+            // The far edge is pulled back by one, as in the MouseMove update.
+            if (mp.Y == ColorArea.Height)
+            {
+                mp.Y -= 1;
+            }
+            if (mp.X == ColorArea.Width)
+            {
+                mp.X -= 1;
+            }
             System.Drawing.Color color = ColorBitmap.GetPixel((int)mp.X, (int)mp.Y);
 
             double A = Math.Atan2(92 - mp.Y, 92 - mp.X) / Math.PI * 180 + 270;
@@ -422,12 +426,7 @@ namespace SPATHA
 
 
             ImageBrush myImageBrush = new ImageBrush();
-            myImageBrush.ImageSource =
-                 System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                                  ColorBitmap1.GetHbitmap(),
-                                  IntPtr.Zero,
-                                  Int32Rect.Empty,
-                                  BitmapSizeOptions.FromEmptyOptions());
+            myImageBrush.ImageSource = Source(ColorBitmap1);
             ColorSel.Fill = myImageBrush;
             myImageBrush = null;
 

@@ -338,7 +338,11 @@ namespace SPATHA
                     {
                         byte[] buffer = new byte[34];
                         for (int ix = 0; 34 > ix; ix++) buffer[ix] = EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + ix + 0x06];
-                        test = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
+                        try
+                        {
+                            test = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
+                        }
+                        catch (Exception) { test = Lan.Language.Text640; }
                     }
                     break;
                 //壓力感測組合鍵
@@ -442,7 +446,7 @@ namespace SPATHA
                 case 8:
                 case 9:
                     bp = SPATHA.Properties.Resources.circle_redline27;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 10:
                 case 11:
@@ -451,7 +455,7 @@ namespace SPATHA
                 case 14:
                 case 15:
                     bp = SPATHA.Properties.Resources.circle_redline26;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 16:
                 case 17:
@@ -460,7 +464,7 @@ namespace SPATHA
                 case 20:
                 case 21:
                     bp = SPATHA.Properties.Resources.circle_redline25;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 22:
                 case 23:
@@ -469,7 +473,7 @@ namespace SPATHA
                 case 26:
                 case 27:
                     bp = SPATHA.Properties.Resources.circle_redline24;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 28:
                 case 29:
@@ -478,7 +482,7 @@ namespace SPATHA
                 case 32:
                 case 33:
                     bp = SPATHA.Properties.Resources.circle_redline23;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 34:
                 case 35:
@@ -487,7 +491,7 @@ namespace SPATHA
                 case 38:
                 case 39:
                     bp = SPATHA.Properties.Resources.circle_redline22;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 40:
                 case 41:
@@ -496,7 +500,7 @@ namespace SPATHA
                 case 44:
                 case 45:
                     bp = SPATHA.Properties.Resources.circle_redline21;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 46:
                 case 47:
@@ -505,7 +509,7 @@ namespace SPATHA
                 case 50:
                 case 51:
                     bp = SPATHA.Properties.Resources.circle_redline20;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 52:
                 case 53:
@@ -514,7 +518,7 @@ namespace SPATHA
                 case 56:
                 case 57:
                     bp = SPATHA.Properties.Resources.circle_redline19;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 58:
                 case 59:
@@ -523,7 +527,7 @@ namespace SPATHA
                 case 62:
                 case 63:
                     bp = SPATHA.Properties.Resources.circle_redline18;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 64:
                 case 65:
@@ -532,7 +536,7 @@ namespace SPATHA
                 case 68:
                 case 69:
                     bp = SPATHA.Properties.Resources.circle_redline17;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 70:
                 case 71:
@@ -541,7 +545,7 @@ namespace SPATHA
                 case 74:
                 case 75:
                     bp = SPATHA.Properties.Resources.circle_redline16;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 76:
                 case 77:
@@ -550,7 +554,7 @@ namespace SPATHA
                 case 80:
                 case 81:
                     bp = SPATHA.Properties.Resources.circle_redline15;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 82:
                 case 83:
@@ -559,7 +563,7 @@ namespace SPATHA
                 case 86:
                 case 87:
                     bp = SPATHA.Properties.Resources.circle_redline14;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 88:
                 case 89:
@@ -568,7 +572,7 @@ namespace SPATHA
                 case 92:
                 case 93:
                     bp = SPATHA.Properties.Resources.circle_redline13;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 94:
                 case 95:
@@ -577,7 +581,7 @@ namespace SPATHA
                 case 98:
                 case 99:
                     bp = SPATHA.Properties.Resources.circle_redline12;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 100:
                 case 101:
@@ -586,7 +590,7 @@ namespace SPATHA
                 case 104:
                 case 105:
                     bp = SPATHA.Properties.Resources.circle_redline11;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 106:
                 case 107:
@@ -595,7 +599,7 @@ namespace SPATHA
                 case 110:
                 case 111:
                     bp = SPATHA.Properties.Resources.circle_redline10;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 112:
                 case 113:
@@ -604,7 +608,7 @@ namespace SPATHA
                 case 116:
                 case 117:
                     bp = SPATHA.Properties.Resources.circle_redline9;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 118:
                 case 119:
@@ -613,7 +617,7 @@ namespace SPATHA
                 case 122:
                 case 123:
                     bp = SPATHA.Properties.Resources.circle_redline8;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 124:
                 case 125:
@@ -622,7 +626,7 @@ namespace SPATHA
                 case 128:
                 case 129:
                     bp = SPATHA.Properties.Resources.circle_redline7;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 130:
                 case 131:
@@ -631,7 +635,7 @@ namespace SPATHA
                 case 134:
                 case 135:
                     bp = SPATHA.Properties.Resources.circle_redline6;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 136:
                 case 137:
@@ -640,7 +644,7 @@ namespace SPATHA
                 case 140:
                 case 141:
                     bp = SPATHA.Properties.Resources.circle_redline5;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 142:
                 case 143:
@@ -649,7 +653,7 @@ namespace SPATHA
                 case 146:
                 case 147:
                     bp = SPATHA.Properties.Resources.circle_redline4;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 148:
                 case 149:
@@ -658,7 +662,7 @@ namespace SPATHA
                 case 152:
                 case 153:
                     bp = SPATHA.Properties.Resources.circle_redline3;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 154:
                 case 155:
@@ -667,20 +671,21 @@ namespace SPATHA
                 case 158:
                 case 159:
                     bp = SPATHA.Properties.Resources.circle_redline2;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 160:
                     bp = SPATHA.Properties.Resources.circle_redline1;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
                 case 161:
                 case 162:
                 case 163:
                 case 164:
                     bp = SPATHA.Properties.Resources.circle_redline;
-                    X.Source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bp.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    X.Source = Source(bp);
                     break;
             }
+            bp.Dispose();
             bp = null;
         }
 

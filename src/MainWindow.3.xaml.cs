@@ -161,7 +161,7 @@ namespace SPATHA
             }
 
             ImageBrush imagebrush2 = new ImageBrush();
-            imagebrush2.ImageSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(ColorBitmap1.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            imagebrush2.ImageSource = Source(ColorBitmap1);
             ColorSel.Fill = imagebrush2;
             imagebrush2 = null;
             TopW = X;

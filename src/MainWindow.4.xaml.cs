@@ -192,7 +192,8 @@ namespace SPATHA
                     // between 91 and BatteryFullLevel - 1. Otherwise nothing is written.
                     if (temp[0] == 0xB0 && BatteryFullLevel > temp[4] && temp[4] > 90)
                     {
-                        // Set before the writes below, which scale their values by it.
+                        // Set before the writes below, which scale their values by it. A retry
+                        // replaces temp with the failed reply, so they read the level from here.
                         BatteryFullLevel = temp[4];
                         // Each write is retried up to 300 times until the reply starts with 0xB0.
                         // A write that never succeeds does not stop the later ones.
@@ -202,7 +203,7 @@ namespace SPATHA
                             count++;
                             // Writes the 0xD6 address that LoadDataProgress reads back with 0xDF
                             // as BatteryFullLevel.
-                            temp = Functions.HIDSetFeature(new byte[5] { 0x0C, 0xDE, 0xD6, 0x00, (byte)(temp[4] - 5) }, DevicePath, 0x0C, 0, Delay);
+                            temp = Functions.HIDSetFeature(new byte[5] { 0x0C, 0xDE, 0xD6, 0x00, (byte)(BatteryFullLevel - 5) }, DevicePath, 0x0C, 0, Delay);
                         }
                         while (count != 300 && temp[0] != 0xB0);
                         count = 0;

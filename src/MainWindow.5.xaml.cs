@@ -255,7 +255,9 @@ namespace SPATHA
                     if(j == 6)
                     {
                         // Each byte gets at most 1000 attempts, and a cancel request is checked
-                        // before every attempt.
+                        // before every attempt. A write is done when the reply starts with 0xB0
+                        // and echoes the address behind 0xC1, at [2] and [3], as the 0xDF reads
+                        // echo it behind 0xC0. An empty reply ends the attempts.
                         do
                         {
                             if (Load.CancellationPending)
@@ -268,7 +270,7 @@ namespace SPATHA
                             // byte first. For example, i = 1 and j = 6 sends address 0x111 as
                             // 0x11, 0x01 with ProfileData[17].
                             buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((256 * i + 17) % 256), (byte)((256 * i + 17) / 256), EEPROM.EEPROMAddress.ProfileData[256 * (i - 1) + 17] }, DevicePath, 0x0C, 0, Delay);
-                        } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != ((256 * i + 17) % 256) && buffer[2] != ((256 * i + 17) / 256));
+                        } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[2] != ((256 * i + 17) % 256) || buffer[3] != ((256 * i + 17) / 256)));
                     }
                     else
                     {
@@ -281,18 +283,18 @@ namespace SPATHA
                             }
                             n = n + 1;
                             buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((256 * i + 19 + j) % 256), (byte)((256 * i + 19 + j) / 256), EEPROM.EEPROMAddress.ProfileData[256 * (i - 1) + 19 + j] }, DevicePath, 0x0C, 0, Delay);
-                        } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != ((256 * i + 19 + j) % 256) && buffer[2] != ((256 * i + 19 + j) / 256));
+                        } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[2] != ((256 * i + 19 + j) % 256) || buffer[3] != ((256 * i + 19 + j) / 256)));
                     }
-                    // A failed byte ends the whole write with Result false. Bytes already sent
-                    // stay written on the device.
-                    if (buffer[0] != 0xB0)
-                    {
-                        e.Result = false;
-                        return;
-                    }
+                    // An empty reply cancels, and a failed byte ends the whole write with Result
+                    // false. Bytes already sent stay written on the device.
                     if (buffer.Length == 0)
                     {
                         Load.CancelAsync();
+                        e.Result = false;
+                        return;
+                    }
+                    if (buffer[0] != 0xB0)
+                    {
                         e.Result = false;
                         return;
                     }
@@ -318,7 +320,7 @@ namespace SPATHA
                             }
                             n = n + 1;
                             buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((256 * (i) + 55) % 256), (byte)((256 * (i) + 55) / 256), EEPROM.EEPROMAddress.ProfileData[256 * (i - 1) + 55] }, DevicePath, 0x0C, 0, Delay);
-                        } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != ((256 * i + 55) % 256) && buffer[2] != ((256 * i + 55) / 256));
+                        } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[2] != ((256 * i + 55) % 256) || buffer[3] != ((256 * i + 55) / 256)));
                     }
                     else
                     {
@@ -331,16 +333,16 @@ namespace SPATHA
                             }
                             n = n + 1;
                             buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((256 * (i) + 57 + j) % 256), (byte)((256 * (i) + 57 + j) / 256), EEPROM.EEPROMAddress.ProfileData[256 * (i - 1) + 57 + j] }, DevicePath, 0x0C, 0, Delay);
-                        } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != ((256 * i + 57 + j) % 256) && buffer[2] != ((256 * i + 57 + j) / 256));
-                    }
-                    if (buffer[0] != 0xB0)
-                    {
-                        e.Result = false;
-                        return;
+                        } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[2] != ((256 * i + 57 + j) % 256) || buffer[3] != ((256 * i + 57 + j) / 256)));
                     }
                     if (buffer.Length == 0)
                     {
                         Load.CancelAsync();
+                        e.Result = false;
+                        return;
+                    }
+                    if (buffer[0] != 0xB0)
+                    {
                         e.Result = false;
                         return;
                     }
@@ -366,7 +368,7 @@ namespace SPATHA
                             }
                             n = n + 1;
                             buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((256 * (i) + 93) % 256), (byte)((256 * (i) + 93) / 256), EEPROM.EEPROMAddress.ProfileData[256 * (i - 1) + 93] }, DevicePath, 0x0C, 0, Delay);
-                        } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != ((256 * i + 93) % 256) && buffer[2] != ((256 * i + 93) / 256));
+                        } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[2] != ((256 * i + 93) % 256) || buffer[3] != ((256 * i + 93) / 256)));
                     }
                     else
                     {
@@ -379,16 +381,16 @@ namespace SPATHA
                             }
                             n = n + 1;
                             buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((256 * (i) + 95 + j) % 256), (byte)((256 * (i) + 95 + j) / 256), EEPROM.EEPROMAddress.ProfileData[256 * (i - 1) + 95 + j] }, DevicePath, 0x0C, 0, Delay);
-                        } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != ((256 * i + 95 + j) % 256) && buffer[2] != ((256 * i + 95 + j) / 256));
-                    }
-                    if (buffer[0] != 0xB0)
-                    {
-                        e.Result = false;
-                        return;
+                        } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[2] != ((256 * i + 95 + j) % 256) || buffer[3] != ((256 * i + 95 + j) / 256)));
                     }
                     if (buffer.Length == 0)
                     {
                         Load.CancelAsync();
+                        e.Result = false;
+                        return;
+                    }
+                    if (buffer[0] != 0xB0)
+                    {
                         e.Result = false;
                         return;
                     }
@@ -415,8 +417,14 @@ namespace SPATHA
                         // The first 1536 bytes go to device address 0x100 + i. For example, i = 0
                         // is sent as 0x00, 0x01.
                         buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((0x100 + i) % 256), (byte)((0x100 + i) / 256), EEPROM.EEPROMAddress.ProfileData[i] }, DevicePath, 0x0C, 0, Delay);
-                    } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != ((0x100 + i) % 256) && buffer[2] != ((0x100 + i) / 256));
-                    if (buffer[0] != 0xB0 && buffer[1] != ((0x100 + i) % 256) && buffer[2] != ((0x100 + i) / 256))
+                    } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[2] != ((0x100 + i) % 256) || buffer[3] != ((0x100 + i) / 256)));
+                    if (buffer.Length == 0)
+                    {
+                        Load.CancelAsync();
+                        e.Result = false;
+                        return;
+                    }
+                    if (buffer[0] != 0xB0 || buffer[2] != ((0x100 + i) % 256) || buffer[3] != ((0x100 + i) / 256))
                     {
                         e.Result = false;
                         return;
@@ -425,13 +433,6 @@ namespace SPATHA
                     {
                         m = m + 1;
                         Load.ReportProgress((m * 100) / ALL);
-                    }
-
-                    if (buffer.Length == 0)
-                    {
-                        Load.CancelAsync();
-                        e.Result = false;
-                        return;
                     }
                 }
             }
@@ -453,7 +454,14 @@ namespace SPATHA
                         // gives 0x800, sent as 0x00, 0x08. Here the reply is checked for 0xB0,
                         // 0xC1 instead of for the address echo.
                         buffer = Functions.HIDSetFeature(new byte[5] { 0x0c, 0xde, (byte)((0x200 + i) % 256), (byte)((0x200 + i) / 256), EEPROM.EEPROMAddress.ProfileData[i] }, DevicePath, 0x0C, 0, Delay);
-                    } while (n != 1000 && buffer[0] != 0xB0 && buffer[1] != 0xc1);
+                    } while (n != 1000 && buffer.Length != 0 && (buffer[0] != 0xB0 || buffer[1] != 0xc1));
+                    if (buffer.Length == 0)
+                    {
+                        Functions.SetFeature(new byte[6] { 0x0c, 0xc4, 0x14, 0x00, 0x01, 0x01 }, DevicePath);
+                        Load.CancelAsync();
+                        e.Result = false;
+                        return;
+                    }
                     if (buffer[0] != 0xB0 || buffer[1] != 0xc1)
                     {
                         e.Result = false;
@@ -463,14 +471,6 @@ namespace SPATHA
                     {
                         m = m + 1;
                         Load.ReportProgress((m * 100) / ALL);
-                    }
-
-                    if (buffer.Length == 0)
-                    {
-                        Functions.SetFeature(new byte[6] { 0x0c, 0xc4, 0x14, 0x00, 0x01, 0x01 }, DevicePath);
-                        Load.CancelAsync();
-                        e.Result = false;
-                        return;
                     }
                 }
             }
@@ -485,9 +485,9 @@ namespace SPATHA
 		{
             
             ReadwriteImg.Stop();
-			// A false result covers device failure and cancellation alike. Both show the no-device
-			// screen instead of the main page.
-			if (false == (bool)e.Result)
+			// A false result covers device failure and cancellation alike, and a worker that threw
+			// has no result to read. All of them show the no-device screen instead of the main page.
+			if (e.Error != null || false == (bool)e.Result)
 			{
 				try
 				{
@@ -708,8 +708,10 @@ namespace SPATHA
 				// = 100.2, so 100 and 5000. The accepted range gives indexes 1 to 164, which is 50
 				// to 8200.
 				DPI1Text.Text = ((Convert.ToInt16((degree - 219) / 1.7073170731707317))*50).ToString();
-				// A click here updates only the knob, the text and the background. The profile
-				// bytes are set only while dragging, in the MouseMove handlers.
+				// A click stores the index in the profile bytes, as a drag does in the MouseMove
+				// handlers.
+				EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 7] = Convert.ToByte((degree - 219) / 1.7073170731707317);
+				EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 6] = Convert.ToByte((degree - 219) / 1.7073170731707317);
 				PathDPIBG(DPI1BG, Convert.ToInt16((degree - 219) / 1.7073170731707317));
 			}
 			else if (tmp.Name == "DPI2BG")
@@ -728,6 +730,8 @@ namespace SPATHA
 				RotateTransform rotatetransform = new RotateTransform(degree);
 				DPI2Slider.RenderTransform = rotatetransform;
 				DPI2Text.Text = ((Convert.ToInt16((degree - 219) / 1.7073170731707317)) * 50).ToString();
+				EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 5] = Convert.ToByte((degree - 219) / 1.7073170731707317);
+				EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 4] = Convert.ToByte((degree - 219) / 1.7073170731707317);
 				PathDPIBG(DPI2BG, Convert.ToInt16((degree - 219) / 1.7073170731707317));
             }
 			else if (tmp.Name == "DPI1Slider" || tmp.Name == "DPI2Slider")

@@ -262,7 +262,9 @@ namespace SPATHA
                     // The colour is read from row 0 of the RGB_BG bitmap, at the column given by
                     // the slider. The slider range must stay within the bitmap width. Otherwise
                     // GetPixel throws, the catch below swallows it, and no colour is stored.
-                    byte[] RGB = new byte[3] { SPATHA.Properties.Resources.RGB_BG.GetPixel((int)ColorSlider.Value, 0).R, SPATHA.Properties.Resources.RGB_BG.GetPixel((int)ColorSlider.Value, 0).G, SPATHA.Properties.Resources.RGB_BG.GetPixel((int)ColorSlider.Value, 0).B };
+                    System.Drawing.Bitmap palette = SPATHA.Properties.Resources.RGB_BG;
+                    byte[] RGB = new byte[3] { palette.GetPixel((int)ColorSlider.Value, 0).R, palette.GetPixel((int)ColorSlider.Value, 0).G, palette.GetPixel((int)ColorSlider.Value, 0).B };
+                    palette.Dispose();
                     // Only the first checked colour slot, 1 through 12, takes the colour. Its
                     // swatch and its CC brush update whether or not any zone is checked.
                     if (Color1R.IsChecked == true)

@@ -406,9 +406,18 @@ namespace SPATHA
             return style;
         }
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr handle);
+
+        /// <summary>
+        /// WPF copies the GDI bitmap that GetHbitmap makes, so the copy is deleted at once.
+        /// </summary>
         private static BitmapSource Source(System.Drawing.Bitmap bitmap)
         {
-            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            IntPtr handle = bitmap.GetHbitmap();
+            BitmapSource source = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(handle, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObject(handle);
+            return source;
         }
 
         /// <summary>

@@ -53,10 +53,12 @@ namespace SPATHA {
             for (int x = 0; x < palette.Width; x++) {
                 System.Drawing.Color pixel = palette.GetPixel(x, 0);
                 if (pixel.R == rgb[0] && pixel.G == rgb[1] && pixel.B == rgb[2]) {
+                    palette.Dispose();
                     ColorSlider.Value = x;
                     return;
                 }
             }
+            palette.Dispose();
         }
         
         private void Profile1_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e) {

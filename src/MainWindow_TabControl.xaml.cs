@@ -40,6 +40,8 @@ namespace SPATHA
         private void ProfileRadio_Drop(object sender, DragEventArgs e)
         {
             RadioButton RadioBtnFr = e.Data.GetData(typeof(RadioButton)) as RadioButton;
+            // Only a stored profile's entry is imported; anything else, such as a file, is not.
+            if (RadioBtnFr == null) return;
             RadioButton RadioBtnTo = (RadioButton)sender;
             if (RadioBtnTo.Style == (Style)FindResource("ProfileAddRadioButton"))
             {
@@ -94,18 +96,17 @@ namespace SPATHA
             for (int i = 0; i < 6144; i++) EEPROM.EEPROMAddress.ProfileData[1536 + 6144 * NowProfile + i] = Convert.ToByte(data[256 + i], 16);  // string(hex) to byte 
             SetRegSetting("Profile" + NowProfile + "LinkName", data[6401]);
             SetRegSetting("Profile" + NowProfile + "LinkPath", data[6400]);
-            // An empty link path turns the link off and leaves the P1..P5 link indicators as they
-            // were.
+            // An empty link path turns the link off and hides the slot's P1..P5 link indicator.
             if (data[6400] == "")
             {
                 SetRegSetting("Profile" + NowProfile + "LinkON", "FALSE");
                 switch (NowProfile)
                 {
-                    case 0: EEPROM.EEPROMAddress.Profile1Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile1Link[0] = data[6400]; break;
-                    case 1: EEPROM.EEPROMAddress.Profile2Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile2Link[0] = data[6400]; break;
-                    case 2: EEPROM.EEPROMAddress.Profile3Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile3Link[0] = data[6400]; break;
-                    case 3: EEPROM.EEPROMAddress.Profile4Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile4Link[0] = data[6400]; break;
-                    case 4: EEPROM.EEPROMAddress.Profile5Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile5Link[0] = data[6400]; break;
+                    case 0: EEPROM.EEPROMAddress.Profile1Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile1Link[0] = data[6400]; P1.IsEnabled = false; P1.Visibility = Visibility.Hidden; break;
+                    case 1: EEPROM.EEPROMAddress.Profile2Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile2Link[0] = data[6400]; P2.IsEnabled = false; P2.Visibility = Visibility.Hidden; break;
+                    case 2: EEPROM.EEPROMAddress.Profile3Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile3Link[0] = data[6400]; P3.IsEnabled = false; P3.Visibility = Visibility.Hidden; break;
+                    case 3: EEPROM.EEPROMAddress.Profile4Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile4Link[0] = data[6400]; P4.IsEnabled = false; P4.Visibility = Visibility.Hidden; break;
+                    case 4: EEPROM.EEPROMAddress.Profile5Link[1] = data[6401]; EEPROM.EEPROMAddress.Profile5Link[0] = data[6400]; P5.IsEnabled = false; P5.Visibility = Visibility.Hidden; break;
                 }
             }
             else
@@ -124,8 +125,9 @@ namespace SPATHA
             ButtonsGrid.IsEnabled = true;
             Default.IsEnabled = true;
             LoadProfileName();
-            // Checking the target raises ProfileRadio_Checked only if it was not already checked;
-            // that handler reloads every page from the imported data.
+            // Checking the target raises ProfileRadio_Checked, which reloads every page from the
+            // imported data; a target that was already checked is unchecked first so it fires.
+            RadioBtnTo.IsChecked = false;
             RadioBtnTo.IsChecked = true;
             // Enabled last so the imported profile is marked unwritten even after the Checked
             // handler restores its saved Write state.
