@@ -355,9 +355,8 @@ namespace SPATHA
                         }
                         else
                         {
-                            // When not charging, the shown level never rises. 100 /
-                            // BatteryFullLevel is integer division, so any full level from 51 to
-                            // 100 gives a factor of 1.
+                            // When not charging, the shown level never rises. BatteryFullLevel is
+                            // a double, so a full level of 95 scales a reading of 95 to 100.
                             if (temp[4] * (100 / BatteryFullLevel) < BatteryLevel)
                             {
                                 if (temp[4] * (100 / BatteryFullLevel) == 100)
