@@ -366,9 +366,9 @@ namespace SPATHA
                     }
                     else if (DevicePath.ToUpper().Contains("_181C"))
                     {
-                        // Ver[3] is compared against a per-device minimum: below 69 for _181C and
-                        // below 32 for _1824.
-                        if (Ver[3] < 69)
+                        // Ver[3] is compared against a per-device minimum: below mouseFW for _181C
+                        // and below dongleFW for _1824.
+                        if (Ver[3] < mouseFW)
                         {
                             Window Firmware = new SPATHAMouseFirmwareUpdate.MainWindow(DevicePath, DevicePath2);
                             Firmware.Owner = this;
@@ -382,7 +382,7 @@ namespace SPATHA
                     }
                     else if (DevicePath.ToUpper().Contains("_1824"))
                     {
-                        if (Ver[3] < 32)
+                        if (Ver[3] < dongleFW)
                         {
                             Window Firmware = new SPATHAReceiverFirmwareUpdate.MainWindow(DevicePath, DevicePath2);
                             Firmware.Owner = this;
