@@ -334,9 +334,9 @@ namespace SPATHA
                         // components. Example: on the bottom row, red is 255 at j = 0 and SelR at
                         // j = 89.
                         ColorBitmap1.SetPixel((int)X, 90 - 1 - i,
-                        System.Drawing.Color.FromArgb(255, (int)(R - ((R - (SelR * (90 - 1 - i) / (double)(90 - 1))) / (double)(90 - 1) * j)),
-                                                           (int)(G - ((G - (SelG * (90 - 1 - i) / (double)(90 - 1))) / (double)(90 - 1) * j)),
-                                                           (int)(B - ((B - (SelB * (90 - 1 - i) / (double)(90 - 1))) / (double)(90 - 1) * j))));
+                        System.Drawing.Color.FromArgb(255, (int)(R - ((R - (SelR * (90 - 1 - i) / (double)(90 - 1))) / (90 - 1) * j)),
+                                                           (int)(G - ((G - (SelG * (90 - 1 - i) / (double)(90 - 1))) / (90 - 1) * j)),
+                                                           (int)(B - ((B - (SelB * (90 - 1 - i) / (double)(90 - 1))) / (90 - 1) * j))));
 
                     }
 
@@ -415,9 +415,9 @@ namespace SPATHA
                     }
 
                     ColorBitmap1.SetPixel((int)X, 90 - 1 - i,
-                    System.Drawing.Color.FromArgb(255, (int)(R - ((R - (SelR * (90 - 1 - i) / (double)(90 - 1))) / (double)(90 - 1) * j)),
-                                                       (int)(G - ((G - (SelG * (90 - 1 - i) / (double)(90 - 1))) / (double)(90 - 1) * j)),
-                                                       (int)(B - ((B - (SelB * (90 - 1 - i) / (double)(90 - 1))) / (double)(90 - 1) * j))));
+                    System.Drawing.Color.FromArgb(255, (int)(R - ((R - (SelR * (90 - 1 - i) / (double)(90 - 1))) / (90 - 1) * j)),
+                                                       (int)(G - ((G - (SelG * (90 - 1 - i) / (double)(90 - 1))) / (90 - 1) * j)),
+                                                       (int)(B - ((B - (SelB * (90 - 1 - i) / (double)(90 - 1))) / (90 - 1) * j))));
 
                 }
 

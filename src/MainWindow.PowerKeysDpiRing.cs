@@ -96,23 +96,23 @@ namespace SPATHA
         {
             // Each B array gives two offsets inside the 0x100-byte profile block. 0x01 in both is
             // the pair that LoadKey shows as mouse function 1 (Text630).
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B1[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B1[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB1") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B2[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B2[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB2") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B3[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B3[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB3") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B4[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B4[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB4") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B5[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B5[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB5") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B6[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B6[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB6") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B1[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B1[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB1") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B2[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B2[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB2") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B3[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B3[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB3") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B4[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B4[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB4") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B5[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B5[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB5") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B6[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B6[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB6") { return false; }
             // From B7 on, the names are not in sequence: B8 goes with SideB6 and B10 with SideB5.
             // A button paired with the wrong name would be counted as another holder of its own
             // assignment, and the check would return false without the warning.
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B7[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B7[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB1") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B8[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B8[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB6") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B9[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B9[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB2") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B10[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B10[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB5") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B11[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B11[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB3") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B12[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B12[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB4") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B13[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B13[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB7") { return false; }
-            if (EEPROM.EEPROMAddress.ProfileData[(int)B14[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[(int)B14[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB8") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B7[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B7[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB1") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B8[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B8[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB6") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B9[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B9[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB2") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B10[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B10[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB5") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B11[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B11[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB3") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B12[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B12[1] + 0x0100 * NowProfile] == 0x01 && Name != "SideB4") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B13[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B13[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB7") { return false; }
+            if (EEPROM.EEPROMAddress.ProfileData[B14[0] + 0x0100 * NowProfile] == 0x01 && EEPROM.EEPROMAddress.ProfileData[B14[1] + 0x0100 * NowProfile] == 0x01 && Name != "TopB8") { return false; }
 
 
             PopMessage popmessage = new PopMessage(Lan.Language.Text553);

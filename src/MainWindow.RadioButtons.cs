@@ -398,15 +398,15 @@ namespace SPATHA
                         // leaves the previous brush.
                         if (BatteryLevel >= 40)
                         {
-                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)255, (byte)0));
+                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 255, 0));
                         }
                         else if (BatteryLevel > 14 && BatteryLevel <= 39)
                         {
-                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)110, (byte)0));
+                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 110, 0));
                         }
                         else if (BatteryLevel >= 0 && BatteryLevel <= 14)
                         {
-                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)0, (byte)0));
+                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
                         }
                         // 11 marks battery mode, written to all three zones when synced.
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 93] = 11;
@@ -418,15 +418,15 @@ namespace SPATHA
                         // Same thresholds, applied to the logo preview only.
                         if (BatteryLevel >= 40)
                         {
-                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)255, (byte)0));
+                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 255, 0));
                         }
                         else if (BatteryLevel > 14 && BatteryLevel <= 39)
                         {
-                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)110, (byte)0));
+                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 110, 0));
                         }
                         else if (BatteryLevel >= 0 && BatteryLevel <= 14)
                         {
-                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)0, (byte)0));
+                            TopColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
                         }
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 93] = 11;
                     }
@@ -435,15 +435,15 @@ namespace SPATHA
                         // Same thresholds, applied to the wheel preview only.
                         if (BatteryLevel >= 40)
                         {
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)255, (byte)0));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 255, 0));
                         }
                         else if (BatteryLevel > 14 && BatteryLevel <= 39)
                         {
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)110, (byte)0));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 110, 0));
                         }
                         else if (BatteryLevel >= 0 && BatteryLevel <= 14)
                         {
-                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)0, (byte)0));
+                            WheelColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
                         }
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 55] = 11;
                     }
@@ -452,15 +452,15 @@ namespace SPATHA
                         // Same thresholds, applied to the CBUTTON preview only.
                         if (BatteryLevel >= 40)
                         {
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)0, (byte)255, (byte)0));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(0, 255, 0));
                         }
                         else if (BatteryLevel > 14 && BatteryLevel <= 39)
                         {
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)110, (byte)0));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 110, 0));
                         }
                         else if (BatteryLevel >= 0 && BatteryLevel <= 14)
                         {
-                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb((byte)255, (byte)0, (byte)0));
+                            SideColor.Background = new SolidColorBrush(System.Windows.Media.Color.FromRgb(255, 0, 0));
                         }
                         EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 17] = 11;
                     }

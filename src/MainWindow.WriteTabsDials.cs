@@ -180,7 +180,7 @@ namespace SPATHA
             Functions.DelayTime(50);
             Functions.SetFeature(new byte[6] { 0x0C, 0xc4, 0x14, 0x00, 0x01, 0x01 }, DevicePath);
             Functions.DelayTime(50);
-            Functions.HIDSetFeature(new byte[5] { 0x0c, 0xc4, 0x00, 0x00, 0x00 }, DevicePath, 0x0C, 0, (int)Delay);
+            Functions.HIDSetFeature(new byte[5] { 0x0c, 0xc4, 0x00, 0x00, 0x00 }, DevicePath, 0x0C, 0, Delay);
             MainPage.LabelSet.BackGround(this, new Uri("pack://application:,,,/SPATHA;component/Resources/STATUS_GridBG.png", UriKind.Absolute));
             
             LoadDone =true;

@@ -255,7 +255,7 @@ namespace SPATHA
             }
             // The device is told to switch only when the pointer is over this button. Checks set
             // from code with the pointer elsewhere update only the UI.
-            if (ProfileRB.IsMouseOver) SPATHAHID.Functions.ChangeProfile(DevicePath, NowProfile, (int)Delay);
+            if (ProfileRB.IsMouseOver) SPATHAHID.Functions.ChangeProfile(DevicePath, NowProfile, Delay);
             // The Load*Page calls go through handlers that set Write.IsEnabled. Restoring the
             // saved value keeps a plain profile switch from looking like an unsaved edit.
             Boolean LOADINGER = Write.IsEnabled;

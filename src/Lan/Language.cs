@@ -122,7 +122,7 @@ namespace Lan
         {
             foreach (UIElement element in elements)
             {
-                SetText((object)element);
+                SetText(element);
             }
         }
 
