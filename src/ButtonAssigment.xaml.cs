@@ -586,7 +586,6 @@ namespace SPATHA
                     break;
                 case 4:
                     LabelSet.BackGround(Type, new Uri("pack://application:,,,/SPATHA;component/Resources/keyboard_n.png", UriKind.Absolute));
-                    IntPtr hwnd = new WindowInteropHelper(this).Handle;
                     KeyboardL.Visibility = Visibility.Visible;
                     KeyboardL.IsEnabled = true;
                     break;

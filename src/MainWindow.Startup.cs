@@ -194,7 +194,7 @@ namespace SPATHA
             if (Load != null && !Load.IsBusy)
             {
                 int count = 0;
-                byte[] InputReport = new byte[2053];
+                byte[] InputReport;
                 do
                 {
                     count++;

@@ -51,7 +51,7 @@ namespace SPATHA
                         }
                         return;
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
                         if (!uiload)
                         {
@@ -61,7 +61,7 @@ namespace SPATHA
                     return;      
                 }
 		    }
-            catch (System.Reflection.TargetInvocationException ex)
+            catch (System.Reflection.TargetInvocationException)
             {
                 if (!uiload)
                 {
@@ -215,7 +215,7 @@ namespace SPATHA
             ImgCount = 0;
             ReadwriteImg.Start();
             Load.ReportProgress(0);
-            byte[] buffer = new byte[9];
+            byte[] buffer;
             int ALL = 0;//要寫入的資料的數量 才能換算百分比%
             int n;
             int m;
@@ -500,7 +500,7 @@ namespace SPATHA
 					Opacity = 100.0d;
 					Functions.SetFeature(new byte[6] { 0x0c, 0xc4, 0x14, 0x00, 0x01, 0x01 }, DevicePath);
 				}
-				catch (Exception ex)
+				catch (Exception)
 				{
 
 				}
@@ -541,7 +541,7 @@ namespace SPATHA
 					Windows[i].Close();
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 
 			}
@@ -607,7 +607,7 @@ namespace SPATHA
 			int i = 0;
 			// The device is polled up to 200 times with the 0x06 query until a reply starts with
 			// 0xB0. Byte 2 then decides whether the lighting mask is shown.
-			byte[] buffer = new byte[0x0805];
+			byte[] buffer;
 			do
 			{
 				i++;
@@ -664,7 +664,6 @@ namespace SPATHA
 		private void Image_MouseLeave(object sender, MouseEventArgs e)
 		{
 			Mouse.OverrideCursor = null;
-			Image tmp = (Image)sender;
 			// Leaving the dial ends a drag, so moving back in without the button held does not
 			// turn it. The single flag is shared by both dials.
 			DPImouseisdown = false;
@@ -672,7 +671,6 @@ namespace SPATHA
 
 		private void Image_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			Image image= (Image)sender;
 			DPImouseisdown = true;
 		}
 

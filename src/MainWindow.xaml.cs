@@ -370,7 +370,6 @@ namespace SPATHA
 				}
 				if (LEDDSYNC.IsChecked.Value)
 				{
-					_ = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 94];
 					// Clearing and then setting a radio button forces its Checked event to fire
 					// again, so the zone is reloaded even if it was already selected.
 					CLOGO.IsChecked = false;
@@ -378,25 +377,21 @@ namespace SPATHA
 				}
 				else if (CBUTTON.IsChecked.Value)
 				{
-					_ = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 18];
 					CBUTTON.IsChecked = false;
 					CBUTTON.IsChecked = true;
 				}
 				else if (CROLL.IsChecked.Value)
 				{
-					_ = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 56];
 					CROLL.IsChecked = false;
 					CROLL.IsChecked = true;
 				}
 				else if (CLOGO.IsChecked.Value)
 				{
-					_ = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 94];
 					CLOGO.IsChecked = false;
 					CLOGO.IsChecked = true;
 				}
 				else
 				{
-					_ = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 94];
 					CLOGO.IsChecked = false;
 					CLOGO.IsChecked = true;
 				}

@@ -185,7 +185,7 @@ namespace SPATHA
             // The feature request is re-sent until the reply's first byte is 176, at most 200
             // times. After 200 misses, the last reply is used as is.
             int Retry = 0;
-            Byte[] Polling = new byte[2053];
+            Byte[] Polling;
             do
             {
                 Retry = Retry + 1;
