@@ -39,9 +39,9 @@ namespace SPATHA
         /// the repeat setting and is never treated as an event. A missing file throws from
         /// File.ReadAllLines, which is outside the try.
         /// </summary>
-        internal static byte[] loadmacrofile(string Z, string MacroFolder)
+        internal static byte[] loadmacrofile(string fileName, string MacroFolder)
         {
-            string[] lines = File.ReadAllLines(MacroFolder + Z);
+            string[] lines = File.ReadAllLines(MacroFolder + fileName);
             ArrayList data = new ArrayList();
             try
             {
@@ -88,10 +88,10 @@ namespace SPATHA
             data.Add((byte)(length % 256));
             data.Add((byte)(length / 256));
 
-            // Z can still carry a subfolder prefix, because ListMacro also lists files found in
-            // subfolders.
-            Z = Z.Replace(".GMAC", "");
-            byte[] nameBytes = Encoding.Unicode.GetBytes(Z);
+            // fileName can still carry a subfolder prefix, because ListMacro also lists files found
+            // in subfolders.
+            fileName = fileName.Replace(".GMAC", "");
+            byte[] nameBytes = Encoding.Unicode.GetBytes(fileName);
 
             // The name is UTF-16 with two bytes per char, so at most 17 characters fit in the
             // 34-byte field. Longer names are cut and get a length byte of 34.
@@ -107,7 +107,7 @@ namespace SPATHA
             {
                 // For UTF-16 this equals nameBytes.Length. Shorter names are zero-padded to 34
                 // bytes so the events always start at the same offset.
-                data.Add((byte)(Z.Length * 2));
+                data.Add((byte)(fileName.Length * 2));
                 for (int i = 0; nameBytes.Length > i; i++)
                 {
                     data.Add(nameBytes[i]);

@@ -188,7 +188,7 @@ namespace SPATHA
         internal WpfControls.TextBox DPI2XT = new WpfControls.TextBox();
         internal WpfControls.TextBox DPI2YT = new WpfControls.TextBox();
         /// <summary>
-        /// DPI1ENXY and DPI2ENXY share ChechBox_Checked and ChechBox_UnChecked.
+        /// DPI1ENXY and DPI2ENXY share CheckBox_Checked and CheckBox_UnChecked.
         /// </summary>
         internal WpfControls.CheckBox DPI1ENXY = new WpfControls.CheckBox();
         internal WpfControls.CheckBox DPI2ENXY = new WpfControls.CheckBox();
@@ -941,10 +941,10 @@ namespace SPATHA
                 xySlider.MouseMove += DPI2XYBG_MouseMove;
             }
 
-            DPI1ENXY.Checked += ChechBox_Checked;
-            DPI1ENXY.Unchecked += ChechBox_UnChecked;
-            DPI2ENXY.Unchecked += ChechBox_UnChecked;
-            DPI2ENXY.Checked += ChechBox_Checked;
+            DPI1ENXY.Checked += CheckBox_Checked;
+            DPI1ENXY.Unchecked += CheckBox_UnChecked;
+            DPI2ENXY.Unchecked += CheckBox_UnChecked;
+            DPI2ENXY.Checked += CheckBox_Checked;
 
             foreach (var powerRadio in new[] { min1, min2, min3, min5, min10, minm, per10, per15, per20, per25, per30 })
             {

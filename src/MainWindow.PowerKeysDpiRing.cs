@@ -128,7 +128,7 @@ namespace SPATHA
         /// </summary>
         private string LoadKey(byte Data1, byte Data2, byte Data3, byte Data4, byte Data5, byte Num)
         {
-            string test = "";
+            string text = "";
             // Data1 picks the category. Categories 0x05, 0x09, 0x0A, 0x0C and 0x0E to 0x15 return
             // an empty string, as do sub-codes not listed inside a category. Only a Data1 above
             // 0x15 yields Text656.
@@ -138,8 +138,8 @@ namespace SPATHA
                 case 0x00:
                     switch (Data2)
                     {
-                        case 0x00: test = Lan.Language.Text627; break;
-                        case 0x01: test = Lan.Language.Text628; break;
+                        case 0x00: text = Lan.Language.Text627; break;
+                        case 0x01: text = Lan.Language.Text628; break;
                     }
                     break;
                 //滑鼠功能
@@ -148,11 +148,11 @@ namespace SPATHA
                     // combined bits included, leaves the text empty.
                     switch (Data2)
                     {
-                        case 1: test = Lan.Language.Text630; break;
-                        case 2: test = Lan.Language.Text631; break;
-                        case 4: test = Lan.Language.Text632; break;
-                        case 8: test = Lan.Language.Text633; break;
-                        case 16: test = Lan.Language.Text634; break;
+                        case 1: text = Lan.Language.Text630; break;
+                        case 2: text = Lan.Language.Text631; break;
+                        case 4: text = Lan.Language.Text632; break;
+                        case 8: text = Lan.Language.Text633; break;
+                        case 16: text = Lan.Language.Text634; break;
                     }
                     break;
                 //鍵盤組合鍵
@@ -163,7 +163,7 @@ namespace SPATHA
                     switch (Data2)
                     {
                         case 0x00:
-                            test = Macro.Macro.GetKeyData(Data3)[0];
+                            text = Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         // Only the single-modifier cases (Ctrl, Shift, Alt and Win) treat Data3 0
                         // as the modifier on its own. Only these cases give some keys a localized
@@ -171,64 +171,64 @@ namespace SPATHA
                         case 0x01:
                             switch (Data3)
                             {
-                                case 27: test = Lan.Language.Text662; break;
-                                case 06: test = Lan.Language.Text663; break;
-                                case 25: test = Lan.Language.Text664; break;
-                                case 29: test = Lan.Language.Text665; break;
-                                case 0x00: test = "Ctrl"; break;
-                                default: test = "Ctrl+" + Macro.Macro.GetKeyData(Data3)[0]; break;
+                                case 27: text = Lan.Language.Text662; break;
+                                case 06: text = Lan.Language.Text663; break;
+                                case 25: text = Lan.Language.Text664; break;
+                                case 29: text = Lan.Language.Text665; break;
+                                case 0x00: text = "Ctrl"; break;
+                                default: text = "Ctrl+" + Macro.Macro.GetKeyData(Data3)[0]; break;
                             }
                             break;
                         case 0x02:
-                            if (Data3 == 0x00) test = "Shift";
-                            else test = "Shift+" + Macro.Macro.GetKeyData(Data3)[0];
+                            if (Data3 == 0x00) text = "Shift";
+                            else text = "Shift+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x03:
-                            test = "Ctrl+Shift+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Ctrl+Shift+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x04:
-                            if (Data3 == 0x00) test = "Alt";
-                            else if (Data3 == 0x3d) test = Lan.Language.Text659;
-                            else test = "Alt+" + Macro.Macro.GetKeyData(Data3)[0];
+                            if (Data3 == 0x00) text = "Alt";
+                            else if (Data3 == 0x3d) text = Lan.Language.Text659;
+                            else text = "Alt+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x05:
-                            test = "Ctrl+Alt+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Ctrl+Alt+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x06:
-                            test = "Shift+Alt+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Shift+Alt+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x07:
-                            test = "Ctrl+Shift+Alt+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Ctrl+Shift+Alt+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x08:
                             switch (Data3)
                             {
-                                case 0x07: test = Lan.Language.Text660; break;
-                                case 0x51: test = Lan.Language.Text661; break;
-                                case 0x00: test = "Win"; break;
-                                default: test = "Win+" + Macro.Macro.GetKeyData(Data3)[0]; break;
+                                case 0x07: text = Lan.Language.Text660; break;
+                                case 0x51: text = Lan.Language.Text661; break;
+                                case 0x00: text = "Win"; break;
+                                default: text = "Win+" + Macro.Macro.GetKeyData(Data3)[0]; break;
                             }
                             break;
                         case 0x09:
-                            test = "Ctrl+Win+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Ctrl+Win+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x0A:
-                            test = "Shift+Win+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Shift+Win+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x0B:
-                            test = "Ctrl+Shift+Win+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Ctrl+Shift+Win+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x0C:
-                            test = "Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x0D:
-                            test = "Ctrl+Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Ctrl+Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x0E:
-                            test = "Shift+Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Shift+Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
                         case 0x0F:
-                            test = "Ctrl+Shift+Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
+                            text = "Ctrl+Shift+Alt+Win+" + Macro.Macro.GetKeyData(Data3)[0];
                             break;
 
                     }
@@ -237,26 +237,26 @@ namespace SPATHA
                 case 0x03:
                     switch (Data2)
                     {
-                        case 0xE9: test = Lan.Language.Text667; break;
-                        case 0xEA: test = Lan.Language.Text668; break;
-                        case 0xE2: test = Lan.Language.Text669; break;
-                        case 0xCD: test = Lan.Language.Text674; break;
-                        case 0xB6: test = Lan.Language.Text675; break;
-                        case 0xB5: test = Lan.Language.Text676; break;
-                        case 0xB0: test = Lan.Language.Text682; break;
-                        case 0xB7: test = Lan.Language.Text683; break;
+                        case 0xE9: text = Lan.Language.Text667; break;
+                        case 0xEA: text = Lan.Language.Text668; break;
+                        case 0xE2: text = Lan.Language.Text669; break;
+                        case 0xCD: text = Lan.Language.Text674; break;
+                        case 0xB6: text = Lan.Language.Text675; break;
+                        case 0xB5: text = Lan.Language.Text676; break;
+                        case 0xB0: text = Lan.Language.Text682; break;
+                        case 0xB7: text = Lan.Language.Text683; break;
                         // These codes also need a matching Data3, and a mismatch gives an empty
                         // text.
-                        case 0x92: if (Data3 == 0x01) test = Lan.Language.Text677; else test = ""; break;
-                        case 0x94: if (Data3 == 0x01) test = Lan.Language.Text678; else test = ""; break;
-                        case 0x8A: if (Data3 == 0x01) test = Lan.Language.Text680; else test = ""; break;
-                        case 0x83: if (Data3 == 0x01) test = Lan.Language.Text681; else test = ""; break;
-                        case 0x23: if (Data3 == 0x02) test = Lan.Language.Text679; else test = ""; break;
+                        case 0x92: if (Data3 == 0x01) text = Lan.Language.Text677; else text = ""; break;
+                        case 0x94: if (Data3 == 0x01) text = Lan.Language.Text678; else text = ""; break;
+                        case 0x8A: if (Data3 == 0x01) text = Lan.Language.Text680; else text = ""; break;
+                        case 0x83: if (Data3 == 0x01) text = Lan.Language.Text681; else text = ""; break;
+                        case 0x23: if (Data3 == 0x02) text = Lan.Language.Text679; else text = ""; break;
                     }
                     break;
                 //巨集編輯器
                 case 0x04:
-                    test = Lan.Language.Text638;
+                    text = Lan.Language.Text638;
                     break;
                 //Profile設置
                 case 0x05:
@@ -319,9 +319,9 @@ namespace SPATHA
                                 // Substring keeps the first length/2 characters, so a length byte of
                                 // 10 keeps 5. A length that points past the decoded characters
                                 // throws, and Text640 is shown instead.
-                                test = System.Text.Encoding.Unicode.GetString(back).Substring(0, buffer[5] / 2);
+                                text = System.Text.Encoding.Unicode.GetString(back).Substring(0, buffer[5] / 2);
                             }
-                            catch (Exception) { test = Lan.Language.Text640; }
+                            catch (Exception) { text = Lan.Language.Text640; }
                         }
                         else
                         {
@@ -329,9 +329,9 @@ namespace SPATHA
                             for (int ix = 0; 34 > ix; ix++) buffer[ix] = EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + ix + 0x06];
                             try
                             {
-                                test = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
+                                text = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
                             }
-                            catch (Exception) { test = Lan.Language.Text640; }
+                            catch (Exception) { text = Lan.Language.Text640; }
                         }
                     }
                     else
@@ -340,18 +340,18 @@ namespace SPATHA
                         for (int ix = 0; 34 > ix; ix++) buffer[ix] = EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + ix + 0x06];
                         try
                         {
-                            test = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
+                            text = System.Text.Encoding.Unicode.GetString(buffer).Substring(0, EEPROM.EEPROMAddress.ProfileData[0X0600 + 0x1800 * NowProfile + 512 * Num + 5] / 2);
                         }
-                        catch (Exception) { test = Lan.Language.Text640; }
+                        catch (Exception) { text = Lan.Language.Text640; }
                     }
                     break;
                 //壓力感測組合鍵
                 case 0x07:
-                    test = Lan.Language.Text641;
+                    text = Lan.Language.Text641;
                     break;
                 //壓感延遲鍵
                 case 0x08:
-                    test = Lan.Language.Text642;
+                    text = Lan.Language.Text642;
                     break;
 
                 case 0x09:
@@ -364,7 +364,7 @@ namespace SPATHA
 
                 case 0x0B:
 
-                    test = Lan.Language.Text755;
+                    text = Lan.Language.Text755;
                     break;
 
                 case 0x0C:
@@ -373,7 +373,7 @@ namespace SPATHA
 
                 case 0x0D:
 
-                    test = Lan.Language.Text740;
+                    text = Lan.Language.Text740;
                     break;
 
                 case 0x0E:
@@ -409,10 +409,10 @@ namespace SPATHA
                     break;
 
                 default:
-                    test = Lan.Language.Text656;
+                    text = Lan.Language.Text656;
                     break;
             }
-            return test;
+            return text;
 
         }
 

@@ -91,7 +91,7 @@ namespace SPATHA
         /// <summary>
         /// DPI的XY_UI設定按鈕
         /// </summary>
-        private void ChechBox_Checked(object sender, RoutedEventArgs e)
+        private void CheckBox_Checked(object sender, RoutedEventArgs e)
         {
             CheckBox chk = (CheckBox)sender;
             // Slot 1 uses profile bytes 7 (X) and 6 (Y); slot 2 uses bytes 5 (X) and 4 (Y). The
@@ -138,7 +138,7 @@ namespace SPATHA
         /// <summary>
         /// DPI的XY_UI取消按鈕
         /// </summary>
-        private void ChechBox_UnChecked(object sender, RoutedEventArgs e)
+        private void CheckBox_UnChecked(object sender, RoutedEventArgs e)
         {
             CheckBox chk = (CheckBox)sender;
 

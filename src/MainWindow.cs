@@ -188,58 +188,58 @@ namespace SPATHA
                 // and no branch below changes it, so bit 5 (0x20) is always set. For example, with
                 // Profile1, Profile2 and Profile4 present the string becomes "00101011", which is
                 // 0x2B.
-                string str = "00100000";
+                string enableBits = "00100000";
                 // A slot counts as present when its Style is the same object as one of the three
                 // profile styles. A slot that has been switched to "ProfileAddRadioButton" counts
                 // as absent, so its bit is 0.
                 if (((this.Profile1.Style == base.FindResource("ProfileRadioButton")) || (this.Profile1.Style == base.FindResource("ProfileRadioButtonII"))) || (this.Profile1.Style == base.FindResource("ProfileRadioButtonIII")))
                 {
-                    str = str.Substring(0, 7) + "1";
+                    enableBits = enableBits.Substring(0, 7) + "1";
                 }
                 else
                 {
-                    str = str.Substring(0, 7) + "0";
+                    enableBits = enableBits.Substring(0, 7) + "0";
                 }
                 if (((this.Profile2.Style == base.FindResource("ProfileRadioButton")) || (this.Profile2.Style == base.FindResource("ProfileRadioButtonII"))) || (this.Profile2.Style == base.FindResource("ProfileRadioButtonIII")))
                 {
-                    str = str.Substring(0, 6) + "1" + str.Substring(7, 1);
+                    enableBits = enableBits.Substring(0, 6) + "1" + enableBits.Substring(7, 1);
                 }
                 else
                 {
-                    str = str.Substring(0, 6) + "0" + str.Substring(7, 1);
+                    enableBits = enableBits.Substring(0, 6) + "0" + enableBits.Substring(7, 1);
                 }
                 if (((this.Profile3.Style == base.FindResource("ProfileRadioButton")) || (this.Profile3.Style == base.FindResource("ProfileRadioButtonII"))) || (this.Profile3.Style == base.FindResource("ProfileRadioButtonIII")))
                 {
-                    str = str.Substring(0, 5) + "1" + str.Substring(6, 2);
+                    enableBits = enableBits.Substring(0, 5) + "1" + enableBits.Substring(6, 2);
                 }
                 else
                 {
-                    str = str.Substring(0, 5) + "0" + str.Substring(6, 2);
+                    enableBits = enableBits.Substring(0, 5) + "0" + enableBits.Substring(6, 2);
                 }
                 if (((this.Profile4.Style == base.FindResource("ProfileRadioButton")) || (this.Profile4.Style == base.FindResource("ProfileRadioButtonII"))) || (this.Profile4.Style == base.FindResource("ProfileRadioButtonIII")))
                 {
-                    str = str.Substring(0, 4) + "1" + str.Substring(5, 3);
+                    enableBits = enableBits.Substring(0, 4) + "1" + enableBits.Substring(5, 3);
                 }
                 else
                 {
-                    str = str.Substring(0, 4) + "0" + str.Substring(5, 3);
+                    enableBits = enableBits.Substring(0, 4) + "0" + enableBits.Substring(5, 3);
                 }
                 if (((this.Profile5.Style == base.FindResource("ProfileRadioButton")) || (this.Profile5.Style == base.FindResource("ProfileRadioButtonII"))) || (this.Profile5.Style == base.FindResource("ProfileRadioButtonIII")))
                 {
-                    str = str.Substring(0, 3) + "1" + str.Substring(4, 4);
+                    enableBits = enableBits.Substring(0, 3) + "1" + enableBits.Substring(4, 4);
                 }
                 else
                 {
-                    str = str.Substring(0, 3) + "0" + str.Substring(4, 4);
+                    enableBits = enableBits.Substring(0, 3) + "0" + enableBits.Substring(4, 4);
                 }
                 // The same mask is kept in ProfileEN and sent to the device below, so the two
                 // match after a delete.
-                this.ProfileEN = Convert.ToByte(str, 2);
+                this.ProfileEN = Convert.ToByte(enableBits, 2);
                 // The device is switched to profile index 5 before the enable mask is written.
                 // Index 5 is the slot whose bit is fixed at 1 in the mask. ENSPATHASetting is
                 // called only after the mask has been written.
                 Functions.ChangeProfile(this.DevicePath, 5, this.Delay);
-                Functions.WriteProfileEN(this.DevicePath, Convert.ToByte(str, 2));
+                Functions.WriteProfileEN(this.DevicePath, Convert.ToByte(enableBits, 2));
                 Functions.ENSPATHASetting(this.DevicePath);
             }
             else if (button.Name == "PApply")
@@ -309,54 +309,54 @@ namespace SPATHA
                 // Linking needs a checked profile; otherwise the click does nothing.
                 if (((this.Profile1.IsChecked.Value || this.Profile2.IsChecked.Value) || (this.Profile3.IsChecked.Value || this.Profile4.IsChecked.Value)) || (this.Profile5.IsChecked.Value || this.Profile6.IsChecked.Value))
                 {
-                    string[] strArray = WinFormControls.SelectLinkFile(true);
+                    string[] linkFile = WinFormControls.SelectLinkFile(true);
                     // An empty path in element 0 ends the method before any registry value or link
                     // is changed.
-                    if (strArray[0] == "")
+                    if (linkFile[0] == "")
                     {
                         return;
                     }
                     // The registry keys use the zero-based NowProfile: Profile1 is stored under
                     // "Profile0…" keys, as the P1 branch reads them.
                     this.SetRegSetting("Profile" + this.NowProfile + "LinkON", "TRUE");
-                    this.SetRegSetting("Profile" + this.NowProfile + "LinkName", strArray[2]);
-                    this.SetRegSetting("Profile" + this.NowProfile + "LinkPath", strArray[0]);
+                    this.SetRegSetting("Profile" + this.NowProfile + "LinkName", linkFile[2]);
+                    this.SetRegSetting("Profile" + this.NowProfile + "LinkPath", linkFile[0]);
                     if (this.Profile1.IsChecked.Value)
                     {
                         // Element 0 holds the path and element 1 holds the name. Element 2 of the
                         // selection result is stored as the name.
-                        EEPROMAddress.Profile1Link[0] = strArray[0];
-                        EEPROMAddress.Profile1Link[1] = strArray[2];
+                        EEPROMAddress.Profile1Link[0] = linkFile[0];
+                        EEPROMAddress.Profile1Link[1] = linkFile[2];
                         this.P1.Visibility = Visibility.Visible;
                     }
                     else if (this.Profile2.IsChecked.Value)
                     {
-                        EEPROMAddress.Profile2Link[0] = strArray[0];
-                        EEPROMAddress.Profile2Link[1] = strArray[2];
+                        EEPROMAddress.Profile2Link[0] = linkFile[0];
+                        EEPROMAddress.Profile2Link[1] = linkFile[2];
                         this.P2.Visibility = Visibility.Visible;
                     }
                     else if (this.Profile3.IsChecked.Value)
                     {
-                        EEPROMAddress.Profile3Link[0] = strArray[0];
-                        EEPROMAddress.Profile3Link[1] = strArray[2];
+                        EEPROMAddress.Profile3Link[0] = linkFile[0];
+                        EEPROMAddress.Profile3Link[1] = linkFile[2];
                         this.P3.Visibility = Visibility.Visible;
                     }
                     else if (this.Profile4.IsChecked.Value)
                     {
-                        EEPROMAddress.Profile4Link[0] = strArray[0];
-                        EEPROMAddress.Profile4Link[1] = strArray[2];
+                        EEPROMAddress.Profile4Link[0] = linkFile[0];
+                        EEPROMAddress.Profile4Link[1] = linkFile[2];
                         this.P4.Visibility = Visibility.Visible;
                     }
                     else if (this.Profile5.IsChecked.Value)
                     {
-                        EEPROMAddress.Profile5Link[0] = strArray[0];
-                        EEPROMAddress.Profile5Link[1] = strArray[2];
+                        EEPROMAddress.Profile5Link[0] = linkFile[0];
+                        EEPROMAddress.Profile5Link[1] = linkFile[2];
                         this.P5.Visibility = Visibility.Visible;
                     }
                     else if (this.Profile6.IsChecked.Value)
                     {
-                        EEPROMAddress.Profile6Link[0] = strArray[0];
-                        EEPROMAddress.Profile6Link[1] = strArray[2];
+                        EEPROMAddress.Profile6Link[0] = linkFile[0];
+                        EEPROMAddress.Profile6Link[1] = linkFile[2];
                         this.P6.Visibility = Visibility.Visible;
                     }
                 }
@@ -388,9 +388,9 @@ namespace SPATHA
                 {
                     EEPROMAddress.Profile2Link[1] = this.GetRegSetting("Profile1LinkName");
                     EEPROMAddress.Profile2Link[0] = this.GetRegSetting("Profile1LinkPath");
-                    Link link2 = new Link(EEPROMAddress.Profile2Link[0], this.Profile2.Content.ToString(), 1) { Owner = this };
-                    link2.ShowDialog();
-                    if (link2.DialogResult.Value)
+                    Link link = new Link(EEPROMAddress.Profile2Link[0], this.Profile2.Content.ToString(), 1) { Owner = this };
+                    link.ShowDialog();
+                    if (link.DialogResult.Value)
                     {
                         EEPROMAddress.Profile2Link = new string[2];
                         this.SetRegSetting("Profile1LinkON", "FALSE");
@@ -402,9 +402,9 @@ namespace SPATHA
                 {
                     EEPROMAddress.Profile3Link[1] = this.GetRegSetting("Profile2LinkName");
                     EEPROMAddress.Profile3Link[0] = this.GetRegSetting("Profile2LinkPath");
-                    Link link3 = new Link(EEPROMAddress.Profile3Link[0], this.Profile3.Content.ToString(), 2) { Owner = this };
-                    link3.ShowDialog();
-                    if (link3.DialogResult.Value)
+                    Link link = new Link(EEPROMAddress.Profile3Link[0], this.Profile3.Content.ToString(), 2) { Owner = this };
+                    link.ShowDialog();
+                    if (link.DialogResult.Value)
                     {
                         EEPROMAddress.Profile3Link = new string[2];
                         this.SetRegSetting("Profile2LinkON", "FALSE");
@@ -416,9 +416,9 @@ namespace SPATHA
                 {
                     EEPROMAddress.Profile4Link[1] = this.GetRegSetting("Profile3LinkName");
                     EEPROMAddress.Profile4Link[0] = this.GetRegSetting("Profile3LinkPath");
-                    Link link4 = new Link(EEPROMAddress.Profile4Link[0], this.Profile4.Content.ToString(), 3) { Owner = this };
-                    link4.ShowDialog();
-                    if (link4.DialogResult.Value)
+                    Link link = new Link(EEPROMAddress.Profile4Link[0], this.Profile4.Content.ToString(), 3) { Owner = this };
+                    link.ShowDialog();
+                    if (link.DialogResult.Value)
                     {
                         EEPROMAddress.Profile4Link = new string[2];
                         this.SetRegSetting("Profile3LinkON", "FALSE");
@@ -430,9 +430,9 @@ namespace SPATHA
                 {
                     EEPROMAddress.Profile5Link[1] = this.GetRegSetting("Profile4LinkName");
                     EEPROMAddress.Profile5Link[0] = this.GetRegSetting("Profile4LinkPath");
-                    Link link5 = new Link(EEPROMAddress.Profile5Link[0], this.Profile5.Content.ToString(), 4) { Owner = this };
-                    link5.ShowDialog();
-                    if (link5.DialogResult.Value)
+                    Link link = new Link(EEPROMAddress.Profile5Link[0], this.Profile5.Content.ToString(), 4) { Owner = this };
+                    link.ShowDialog();
+                    if (link.DialogResult.Value)
                     {
                         EEPROMAddress.Profile5Link = new string[2];
                         this.SetRegSetting("Profile4LinkON", "FALSE");
@@ -444,9 +444,9 @@ namespace SPATHA
                 {
                     EEPROMAddress.Profile6Link[1] = this.GetRegSetting("Profile5LinkName");
                     EEPROMAddress.Profile6Link[0] = this.GetRegSetting("Profile5LinkPath");
-                    Link link6 = new Link(EEPROMAddress.Profile6Link[0], this.Profile6.Content.ToString(), 5) { Owner = this };
-                    link6.ShowDialog();
-                    if (link6.DialogResult.Value)
+                    Link link = new Link(EEPROMAddress.Profile6Link[0], this.Profile6.Content.ToString(), 5) { Owner = this };
+                    link.ShowDialog();
+                    if (link.DialogResult.Value)
                     {
                         EEPROMAddress.Profile6Link = new string[2];
                         this.SetRegSetting("Profile5LinkON", "FALSE");

@@ -123,10 +123,10 @@ namespace SPATHA
 
 		private void LoadProfileName()
 		{
-			byte[] array = new byte[46];
+			byte[] nameBytes = new byte[46];
 			for (int i = 0; i < 46; i++)
 			{
-				array[i] = EEPROM.EEPROMAddress.ProfileData[210 + i];
+				nameBytes[i] = EEPROM.EEPROMAddress.ProfileData[210 + i];
 			}
 			try
 			{
@@ -134,7 +134,7 @@ namespace SPATHA
 				// counts bytes, so it is halved to get characters: a length of 16 keeps 8
 				// characters. A length above 46 makes Remove throw, and the label keeps its
 				// previous content.
-				Profile1.Content = Encoding.Unicode.GetString(array).Remove(EEPROM.EEPROMAddress.ProfileData[209] / 2);
+				Profile1.Content = Encoding.Unicode.GetString(nameBytes).Remove(EEPROM.EEPROMAddress.ProfileData[209] / 2);
 				// A stored name of exactly "PROFILE1" is shown as "Profile1", and the tooltip
 				// always shows the default name.
 				if (Profile1.Content.ToString() == "PROFILE1")
@@ -148,13 +148,13 @@ namespace SPATHA
 			}
 			// Each profile occupies 256 bytes, so the same name field sits at 210 + 256 * n: 466,
 			// 722, 978 and 1234 for the following profiles.
-			for (int j = 0; j < 46; j++)
+			for (int i = 0; i < 46; i++)
 			{
-				array[j] = EEPROM.EEPROMAddress.ProfileData[466 + j];
+				nameBytes[i] = EEPROM.EEPROMAddress.ProfileData[466 + i];
 			}
 			try
 			{
-				Profile2.Content = Encoding.Unicode.GetString(array).Remove(EEPROM.EEPROMAddress.ProfileData[465] / 2);
+				Profile2.Content = Encoding.Unicode.GetString(nameBytes).Remove(EEPROM.EEPROMAddress.ProfileData[465] / 2);
 				if (Profile2.Content.ToString() == "PROFILE2")
 				{
 					Profile2.Content = "Profile2";
@@ -164,13 +164,13 @@ namespace SPATHA
 			catch (Exception)
 			{
 			}
-			for (int k = 0; k < 46; k++)
+			for (int i = 0; i < 46; i++)
 			{
-				array[k] = EEPROM.EEPROMAddress.ProfileData[722 + k];
+				nameBytes[i] = EEPROM.EEPROMAddress.ProfileData[722 + i];
 			}
 			try
 			{
-				Profile3.Content = Encoding.Unicode.GetString(array).Remove(EEPROM.EEPROMAddress.ProfileData[721] / 2);
+				Profile3.Content = Encoding.Unicode.GetString(nameBytes).Remove(EEPROM.EEPROMAddress.ProfileData[721] / 2);
 				if (Profile3.Content.ToString() == "PROFILE3")
 				{
 					Profile3.Content = "Profile3";
@@ -180,13 +180,13 @@ namespace SPATHA
 			catch (Exception)
 			{
 			}
-			for (int l = 0; l < 46; l++)
+			for (int i = 0; i < 46; i++)
 			{
-				array[l] = EEPROM.EEPROMAddress.ProfileData[978 + l];
+				nameBytes[i] = EEPROM.EEPROMAddress.ProfileData[978 + i];
 			}
 			try
 			{
-				Profile4.Content = Encoding.Unicode.GetString(array).Remove(EEPROM.EEPROMAddress.ProfileData[977] / 2);
+				Profile4.Content = Encoding.Unicode.GetString(nameBytes).Remove(EEPROM.EEPROMAddress.ProfileData[977] / 2);
 				if (Profile4.Content.ToString() == "PROFILE4")
 				{
 					Profile4.Content = "Profile4";
@@ -196,13 +196,13 @@ namespace SPATHA
 			catch (Exception)
 			{
 			}
-			for (int m = 0; m < 46; m++)
+			for (int i = 0; i < 46; i++)
 			{
-				array[m] = EEPROM.EEPROMAddress.ProfileData[1234 + m];
+				nameBytes[i] = EEPROM.EEPROMAddress.ProfileData[1234 + i];
 			}
 			try
 			{
-				Profile5.Content = Encoding.Unicode.GetString(array).Remove(EEPROM.EEPROMAddress.ProfileData[1233] / 2);
+				Profile5.Content = Encoding.Unicode.GetString(nameBytes).Remove(EEPROM.EEPROMAddress.ProfileData[1233] / 2);
 				if (Profile5.Content.ToString() == "PROFILE5")
 				{
 					Profile5.Content = "Profile5";
@@ -294,11 +294,11 @@ namespace SPATHA
 			}
 			try
 			{
-				byte pD = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 12];
+				byte accelDecel = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 12];
 				// Offset 12 packs two 4-bit values. The low nibble goes to AcSlider and the high
 				// nibble to DeSlider, so 0x3A gives AcSlider 10 and DeSlider 3.
-				AcSlider.Value = Convert.ToInt32(string.Format("{0:X2}", pD).Substring(1, 1), 16);
-				DeSlider.Value = Convert.ToInt32(string.Format("{0:X2}", pD).Substring(0, 1), 16);
+				AcSlider.Value = Convert.ToInt32(string.Format("{0:X2}", accelDecel).Substring(1, 1), 16);
+				DeSlider.Value = Convert.ToInt32(string.Format("{0:X2}", accelDecel).Substring(0, 1), 16);
 			}
 			catch (Exception)
 			{
@@ -409,11 +409,11 @@ namespace SPATHA
 			// calload stays true for every assignment below and is cleared only at the end, so
 			// anything that reads it during these changes sees a load in progress.
 			calload = true;
-			byte pD = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 208];
+			byte calibrationMode = EEPROM.EEPROMAddress.ProfileData[256 * NowProfile + 208];
 			// Offset 208 picks the calibration mode. A 1 hides the preset list and selects MC, 2
 			// to 8 turn calibration on without touching MC, and any other value turns calibration
 			// and MC off.
-			if (pD == 1)
+			if (calibrationMode == 1)
 			{
 				PresetSurfaces.Visibility = Visibility.Hidden;
 				if (CalONCheck.IsChecked.Value)
@@ -432,7 +432,7 @@ namespace SPATHA
 				}
 				MC.IsChecked = true;
 			}
-			else if (pD >= 2 && pD <= 8)
+			else if (calibrationMode >= 2 && calibrationMode <= 8)
 			{
 				if (CalONCheck.IsChecked.Value)
 				{

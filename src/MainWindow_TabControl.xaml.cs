@@ -49,25 +49,25 @@ namespace SPATHA
                 // Each character is one bit of the profile-enable byte. The last character is
                 // Profile1 (bit 0) and the fifth from the end is Profile5 (bit 4). The '1' at
                 // index 2 sets bit 5 and is never changed here.
-                string Tempos = "00100000";
+                string enableBits = "00100000";
                 // A slot counts as occupied when its Style is any of the three ProfileRadioButton
                 // styles. This is reference equality against the resource instance that
                 // FindResource returns. The drop target was restyled just above, so it already
                 // counts.
-                if (Profile1.Style == FindResource("ProfileRadioButton") || Profile1.Style == FindResource("ProfileRadioButtonII") || Profile1.Style == FindResource("ProfileRadioButtonIII")) Tempos = Tempos.Substring(0, 7) + "1";
-                else Tempos = Tempos.Substring(0, 7) + "0";
-                if (Profile2.Style == FindResource("ProfileRadioButton") || Profile2.Style == FindResource("ProfileRadioButtonII") || Profile2.Style == FindResource("ProfileRadioButtonIII")) Tempos = Tempos.Substring(0, 6) + "1" + Tempos.Substring(7, 1);
-                else Tempos = Tempos.Substring(0, 6) + "0" + Tempos.Substring(7, 1);
-                if (Profile3.Style == FindResource("ProfileRadioButton") || Profile3.Style == FindResource("ProfileRadioButtonII") || Profile3.Style == FindResource("ProfileRadioButtonIII")) Tempos = Tempos.Substring(0, 5) + "1" + Tempos.Substring(6, 2);
-                else Tempos = Tempos.Substring(0, 5) + "0" + Tempos.Substring(6, 2);
-                if (Profile4.Style == FindResource("ProfileRadioButton") || Profile4.Style == FindResource("ProfileRadioButtonII") || Profile4.Style == FindResource("ProfileRadioButtonIII")) Tempos = Tempos.Substring(0, 4) + "1" + Tempos.Substring(5, 3);
-                else Tempos = Tempos.Substring(0, 4) + "0" + Tempos.Substring(5, 3);
-                if (Profile5.Style == FindResource("ProfileRadioButton") || Profile5.Style == FindResource("ProfileRadioButtonII") || Profile5.Style == FindResource("ProfileRadioButtonIII")) Tempos = Tempos.Substring(0, 3) + "1" + Tempos.Substring(4, 4);
-                else Tempos = Tempos.Substring(0, 3) + "0" + Tempos.Substring(4, 4);
-                // Example: if only Profile1 and Profile3 are occupied, Tempos is "00100101", so
+                if (Profile1.Style == FindResource("ProfileRadioButton") || Profile1.Style == FindResource("ProfileRadioButtonII") || Profile1.Style == FindResource("ProfileRadioButtonIII")) enableBits = enableBits.Substring(0, 7) + "1";
+                else enableBits = enableBits.Substring(0, 7) + "0";
+                if (Profile2.Style == FindResource("ProfileRadioButton") || Profile2.Style == FindResource("ProfileRadioButtonII") || Profile2.Style == FindResource("ProfileRadioButtonIII")) enableBits = enableBits.Substring(0, 6) + "1" + enableBits.Substring(7, 1);
+                else enableBits = enableBits.Substring(0, 6) + "0" + enableBits.Substring(7, 1);
+                if (Profile3.Style == FindResource("ProfileRadioButton") || Profile3.Style == FindResource("ProfileRadioButtonII") || Profile3.Style == FindResource("ProfileRadioButtonIII")) enableBits = enableBits.Substring(0, 5) + "1" + enableBits.Substring(6, 2);
+                else enableBits = enableBits.Substring(0, 5) + "0" + enableBits.Substring(6, 2);
+                if (Profile4.Style == FindResource("ProfileRadioButton") || Profile4.Style == FindResource("ProfileRadioButtonII") || Profile4.Style == FindResource("ProfileRadioButtonIII")) enableBits = enableBits.Substring(0, 4) + "1" + enableBits.Substring(5, 3);
+                else enableBits = enableBits.Substring(0, 4) + "0" + enableBits.Substring(5, 3);
+                if (Profile5.Style == FindResource("ProfileRadioButton") || Profile5.Style == FindResource("ProfileRadioButtonII") || Profile5.Style == FindResource("ProfileRadioButtonIII")) enableBits = enableBits.Substring(0, 3) + "1" + enableBits.Substring(4, 4);
+                else enableBits = enableBits.Substring(0, 3) + "0" + enableBits.Substring(4, 4);
+                // Example: if only Profile1 and Profile3 are occupied, enableBits is "00100101", so
                 // ProfileEN is 0x25 (37). The same byte goes straight to the device.
-                ProfileEN = Convert.ToByte(Tempos,2);
-                SPATHAHID.Functions.WriteProfileEN(DevicePath, Convert.ToByte(Tempos, 2));
+                ProfileEN = Convert.ToByte(enableBits,2);
+                SPATHAHID.Functions.WriteProfileEN(DevicePath, Convert.ToByte(enableBits, 2));
             }
             // NowProfile must be set before any indexing below, so the imported bytes land in the
             // drop target's slot and not the one previously selected.
