@@ -563,7 +563,7 @@ namespace SPATHA
 			if ((sender as RadioButton).Name == "Buttons")
 			{
 				// The button page is reloaded every time its tab is chosen, and the power page
-				// likewise at 557.
+				// likewise in the Power branch below.
 				LoadButtonPage();
 				SetGridENVi(ButtonsGrid, true, Visibility.Visible);
 				SetGridENVi(PerformanceGrid, false, Visibility.Hidden);
