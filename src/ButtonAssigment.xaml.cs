@@ -818,8 +818,12 @@ namespace SPATHA
                             // Each button owns a 512-byte macro slot, which loadmacrofile's image
                             // fits, and each profile owns 12 such slots (6144 bytes) starting at
                             // offset 1536. For example, profile 1, button 2 begins at 1536 + 6144
-                            // + 1024 = 8704.
+                            // + 1024 = 8704. WriteDataProgress sends only the bytes that differ from
+                            // ProfileDataTemp, whose macro area is a guess at the mouse's memory, so
+                            // each ProfileDataTemp byte is set unlike the image byte and the next
+                            // Write sends the whole image.
                             EEPROM.EEPROMAddress.ProfileData[1536 + 6144 * NowProfile + (512 * ButtonNum) + i] = macroData[i];
+                            EEPROM.EEPROMAddress.ProfileDataTemp[1536 + 6144 * NowProfile + (512 * ButtonNum) + i] = (byte)~macroData[i];
                         }
                     }
                     break;
